@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Chalk : MonoBehaviour {
+
+	public tk2dSprite Sprite;
+	// Use this for initialization
+	void Start () {
+		if(Define.GAME_MODE==3){
+			Sprite.spriteId = Sprite.GetSpriteIdByName("chalk_white");
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnTriggerEnter(Collider collider){
+		if(collider.gameObject.tag=="Player"){
+			// 2 is the item number passed for chalk. SpeedUp passes 0 and Magnet passes 1.
+			ItemGetWord.SetItemGet(2,collider.gameObject);
+			Destroy(this.gameObject);
+		}
+	}
+}

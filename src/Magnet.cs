@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class Magnet : MonoBehaviour {
+
+	public tk2dSprite Sprite;
+	// Use this for initialization
+	void Start () {
+		// In mode 3 the magnet uses the white sprite.
+		if(Define.GAME_MODE==3){
+			Sprite.spriteId = Sprite.GetSpriteIdByName("magnet_white");
+		}
+	}
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+	
+	}
+
+	void OnTriggerEnter(Collider collider){
+		if(collider.gameObject.tag=="Player"){
+			// 1 is the item number passed for the magnet.
+			ItemGetWord.SetItemGet(1,collider.gameObject);
+			Destroy(this.gameObject);
+		}
+	}
+}

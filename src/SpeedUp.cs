@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SpeedUp : MonoBehaviour {
+
+	public tk2dSprite Sprite;
+	// Use this for initialization
+	void Start () {
+		if(Define.GAME_MODE==3){
+			Sprite.spriteId = Sprite.GetSpriteIdByName("speed_up_white");
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+
+	void OnTriggerEnter(Collider collider){
+		if(collider.gameObject.tag=="Player"){
+			// 0 is the item number passed for speed up.
+			ItemGetWord.SetItemGet(0,collider.gameObject);
+			Destroy(this.gameObject);
+		}
+	}
+}
