@@ -158,6 +158,10 @@ public class GoogleManager : MonoBehaviour {
 		}
 	}
 
+	private void OnClickBack()
+	{
+	}
+
 	public void ShowAchivement()
 	{
 		if (IsConnect ()) 

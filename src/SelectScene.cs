@@ -162,7 +162,7 @@ public class SelectScene : MonoBehaviour
 								// The button names are sent as messages to this object, so they
 								// must match method names here exactly.
 								SystemDialog.ShowSelectDialog(gameObject,
-											text, new string[] { "OPEN", "CANCEL" }, new string[] { "OnClickOpenBt", "OnClickkCancelBt" });
+											text, new string[] { "OPEN", "CANCEL" }, new string[] { "OnClickOpenBt", "OnClickCancelBt" });
 
 						} else {
 								// Only an unlocked character is ever saved as the selection.

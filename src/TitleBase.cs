@@ -48,6 +48,8 @@ public class TitleBase : MonoBehaviour {
 
 	//-----------------------------------------------------------------
 	void Start () {
+		unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		//テロップ表示するのを消しとく
 		mTitleBt = GameObject.FindGameObjectsWithTag("TitleBt");
 		for(int i=0;i<mTitleBt.Length;i++) {
@@ -72,7 +74,7 @@ public class TitleBase : MonoBehaviour {
 		}
 
 
-				FirstDialog.SetActive(false);
+				FirstDialog.SetActive(PlayerPrefs.GetInt("FirstPlay",0) == 0);
 
 		LobiName = PlayerPrefs.GetString("SaveName",string.Empty);
 		if(LobiName == string.Empty){
