@@ -40,10 +40,24 @@ public class BillingManager : MonoBehaviour
 
             DontDestroyOnLoad(this.gameObject);
             GameBillingManagerExample.init();
+            GameBillingManagerExample.Purchased += OnPurchased;
         }
         else
         {
             Destroy(this.gameObject);
+        }
+    }
+
+    // 購入された商品のポイントを加算
+    void OnPurchased(string _sku)
+    {
+        for (int i = 0; i < mBillingSettings.Length; i++)
+        {
+            if (mBillingSettings[i].SKU == _sku)
+            {
+                ShopPoint += mBillingSettings[i].GetPoint;
+                break;
+            }
         }
     }
 
