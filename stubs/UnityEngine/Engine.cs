@@ -154,6 +154,7 @@ namespace UnityEngine {
 			runDepth++;
 			try {
 				foreach (GameObject go in scene.ToArray()) if (!go.destroyed && go.activeInHierarchy) Refresh(go, true, false);
+				FlushDestroyed();	// what destroyed itself in Awake is gone before Start
 				List<MonoBehaviour> all = new List<MonoBehaviour>();
 				foreach (GameObject go in scene.ToArray()) foreach (Component c in go.components) if (c is MonoBehaviour) all.Add((MonoBehaviour)c);
 				foreach (MonoBehaviour mb in all) {
@@ -186,9 +187,13 @@ namespace UnityEngine {
 		}
 
 		static void EndOfFrame() {
+			FlushDestroyed();
+			if (pendingLevel != null) LoadNow();
+		}
+
+		static void FlushDestroyed() {
 			foreach (KeyValuePair<Object, double> e in destroyQueue.ToArray())
 				if (e.Value <= Time.exactTime + 1e-4) { destroyQueue.Remove(e); DestroyNow(e.Key); }
-			if (pendingLevel != null) LoadNow();
 		}
 
 		// ---- destroy ----
