@@ -19,7 +19,8 @@ namespace UnityEngine {
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public int GetInstanceID() { return instanceId; }
 		internal void Renew() { instanceId = nextId++; destroyed = false; }
-		internal static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+		// A component made with new (on no object) reads as null, as in Unity.
+		internal static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed || (o is Component && ((Component)o).gameObject is null); }
 
 		public static implicit operator bool(Object o) { return !Dead(o); }
 		public static bool operator ==(Object a, Object b) {
