@@ -23,7 +23,7 @@ public class iTween : MonoBehaviour {
 	Vector3 startVector, endVector;
 	Color startColor, endColor;
 	float clock;
-	bool started;
+	bool begun;
 
 	public static void MoveTo(GameObject target, Hashtable args) {
 		Launch(target, "move", args);
@@ -122,7 +122,7 @@ public class iTween : MonoBehaviour {
 	void Update() {
 		clock += Time.deltaTime;
 		if (clock < delay) return;
-		if (!started) { started = true; Begin(); }
+		if (!begun) { begun = true; Begin(); }
 		float p = time > 0 ? (clock - delay) / time : 1;
 		bool done = loopType == LoopType.none && p >= 1 || time <= 0;
 		if (done) p = 1;
