@@ -53,9 +53,19 @@ namespace Example {
 			case "key": Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); Host.Frames(2); break;
 			case "type": Host.Type(line.Substring(line.IndexOf(' ') + 1)); Host.Frame(); break;
 			case "lang": Application.systemLanguage = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), w[1]); break;
+			case "set": SetField(w[1], w[2], w[3], w[4]); break;
 			case "screen": Screen(); break;
-			default: Console.WriteLine("  ? commands: frames N | click OBJECT MESSAGE [ARG] | touch X Y | drag X Y | release | key NAME | type TEXT | lang Japanese|English | screen"); break;
+			default: Console.WriteLine("  ? commands: frames N | click OBJECT MESSAGE [ARG] | touch X Y | drag X Y | release | key NAME | type TEXT | lang Japanese|English | set OBJECT COMPONENT FIELD VALUE | screen"); break;
 			}
+		}
+
+		// A public field set as the inspector would (e.g. TitleBase's SceneState, which no button sets).
+		static void SetField(string name, string component, string field, string value) {
+			GameObject go = Host.Find(name);
+			Component c = go == null ? null : go.GetComponent(component);
+			System.Reflection.FieldInfo f = c == null ? null : c.GetType().GetField(field);
+			if (f == null) { Console.WriteLine("  ? no field " + component + "." + field + " on " + name); return; }
+			f.SetValue(c, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
 		}
 
 		// A button press: the message goes to the named object, active or not; the engine turns ARG
