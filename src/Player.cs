@@ -772,6 +772,7 @@ public class Player : MonoBehaviour
 				UseCannon.UseFlg = true;
 
 				MeshRenderFlg = false;
+				InvincibleTime = 0;
 				AfterBigTime = 0;
 				CannonBigFlg = true;
 				rigidbody.useGravity = false;

@@ -167,10 +167,7 @@ public class GameRulesTests {
 	public void BigCannonFiresOnButtonReleaseAlongItsBarrelThenTurnsSolid() {
 		Player p = Run.Ready();
 		Rigidbody body = p.GetComponent<Rigidbody>();
-		// Out of the start's invincibility: a speed-up gives 2 s, then the guard fades.
-		Run.Put("SpeedUp", p);
-		Host.Frame();
-		Run.Until(() => p.guardblock.sprite.color.a < 0.9f, 200);
+		// Entered while still invincible from the start: the cannon's own phase replaces that time.
 		CannonBig big = Run.Put("CannonBig", p).GetComponent<CannonBig>();
 		Host.Frames(5);
 		Assert.True(p.CannonBigFlg);
