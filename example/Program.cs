@@ -84,11 +84,11 @@ namespace Example {
 				if (!go.activeInHierarchy || go.GetComponent<ShadowText>() != null) continue;
 				if (cams.Length > 0 && !cams.Any(c => InView(c, go.transform.position))) continue;
 				StringBuilder sb = new StringBuilder();
+				Renderer r = go.GetComponent<Renderer>();
 				tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
-				if (sprite != null && sprite.enabled && sprite.color.a > 0 && sprite.CurrentSpriteName != null)
+				if (sprite != null && sprite.enabled && (r == null || r.enabled) && sprite.color.a > 0 && sprite.CurrentSpriteName != null)
 					sb.Append(" [" + sprite.CurrentSpriteName + Alpha(sprite.color.a) + "]");
 				TextMesh text = go.GetComponent<TextMesh>();
-				Renderer r = go.GetComponent<Renderer>();
 				float a = text == null ? 0 : r != null && r.sharedMaterial != null ? Math.Min(text.color.a, r.sharedMaterial.color.a) : text.color.a;
 				if (text != null && !string.IsNullOrEmpty(text.text) && (r == null || r.enabled) && a > 0)
 					sb.Append(" \"" + text.text.Replace("\r", "").Replace("\n", "/") + "\"" + Alpha(a));
@@ -105,6 +105,11 @@ namespace Example {
 				+ ", banner " + (AndroidAdMobController.Banners.Exists(b => b.IsVisible) ? "shown" : "hidden")
 				+ ", ad icons " + (DirectTapPluginAndroid.ShownIcon != null ? "shown" : "hidden")
 				+ ", Google Play " + (GooglePlayConnection.CheckState() ? "connected" : "not connected") + ")");
+			GameObject player = Host.Find("Player");
+			if (player != null && player.activeInHierarchy && Camera.main != null) {
+				Vector3 p = Camera.main.WorldToScreenPoint(player.transform.position);
+				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  (player at screen {0:0} {1:0})", p.x, p.y));
+			}
 		}
 
 		static bool InView(Camera cam, Vector3 position) {
