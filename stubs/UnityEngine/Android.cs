@@ -16,7 +16,6 @@ namespace UnityEngine {
 
 	public static class AndroidJNI {
 		public static int AttachCurrentThread() { return 0; }
-		public static int DetachCurrentThread() { return 0; }
 	}
 
 	public class AndroidJavaObject : IDisposable {
@@ -75,16 +74,8 @@ namespace UnityEngine {
 		public void Call(string methodName, params object[] args) { Invoke(target, methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { return Return<T>(Invoke(target, methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Invoke(StaticInstance(type), methodName, args); }
-		public T CallStatic<T>(string methodName, params object[] args) { return Return<T>(Invoke(StaticInstance(type), methodName, args)); }
-		public T Get<T>(string fieldName) { return Return<T>(GetMember(target, fieldName)); }
 		public T GetStatic<T>(string fieldName) { return Return<T>(GetMember(StaticInstance(type), fieldName)); }
-		public void Set<T>(string fieldName, T value) { SetMember(target, fieldName, value); }
-		public void SetStatic<T>(string fieldName, T value) { SetMember(StaticInstance(type), fieldName, value); }
-		public IntPtr GetRawObject() { return IntPtr.Zero; }
 		public void Dispose() { }
-
-		// The C# object standing in for this Java object (for tests).
-		public object StandIn { get { return target; } }
 
 		object Invoke(object on, string name, object[] args) {
 			if (type == null) return null;
@@ -115,15 +106,6 @@ namespace UnityEngine {
 			if (p != null) return p.GetValue(p.GetGetMethod(true).IsStatic ? null : on);
 			Debug.LogError("AndroidJavaObject: no field " + name + " in " + className);
 			return null;
-		}
-
-		void SetMember(object on, string name, object value) {
-			if (type == null) return;
-			FieldInfo f = type.GetField(name, All);
-			if (f != null) { f.SetValue(f.IsStatic ? null : on, value); return; }
-			PropertyInfo p = type.GetProperty(name, All);
-			if (p != null) { p.SetValue(p.GetSetMethod(true).IsStatic ? null : on, value); return; }
-			Debug.LogError("AndroidJavaObject: no field " + name + " in " + className);
 		}
 
 		static T Return<T>(object r) {

@@ -15,7 +15,6 @@ namespace UnityEngine {
 		internal static Dictionary<string, Action> levels = new Dictionary<string, Action>();
 		internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static string pendingLevel;
-		internal static AsyncOperation pendingOp;
 		internal static int frame, runDepth;
 		internal static bool building;
 		// Game code is running (a frame or a host click): Awake happens at once. Host code between frames
@@ -25,7 +24,7 @@ namespace UnityEngine {
 		internal static void Clear() {
 			foreach (GameObject go in scene.Concat(prefabs)) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			scene.Clear(); prefabs.Clear(); coroutines.Clear(); destroyQueue.Clear(); levels.Clear(); resources.Clear();
-			pendingLevel = null; pendingOp = null; frame = 0; runDepth = 0; building = false;
+			pendingLevel = null; frame = 0; runDepth = 0; building = false;
 		}
 
 		// ---- reflection and calls ----
@@ -62,14 +61,6 @@ namespace UnityEngine {
 				found = ms.FirstOrDefault(m => m.GetParameters().Length == (withArg ? 1 : 0)) ?? ms.FirstOrDefault();
 			}
 			return methods[key] = found;
-		}
-
-		internal static Type FindType(string name) {
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) {
-				Type t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
-				if (t != null) return t;
-			}
-			return null;
 		}
 
 		internal static object Call(object target, MethodInfo m, object[] args) {
@@ -161,7 +152,7 @@ namespace UnityEngine {
 					if (!Live(mb) || mb.started) continue;
 					mb.started = true;
 					IEnumerator routine = Call(mb, Of(mb).Start, null) as IEnumerator;
-					if (routine != null) StartCoroutine(mb, routine, "Start");
+					if (routine != null) StartCoroutine(mb, routine);
 				}
 				if (Time.timeScale > 0) {
 					Phase(all, c => c.FixedUpdate);
@@ -238,8 +229,7 @@ namespace UnityEngine {
 		// ---- levels ----
 		static void LoadNow() {
 			string name = pendingLevel;
-			AsyncOperation op = pendingOp;
-			pendingLevel = null; pendingOp = null;
+			pendingLevel = null;
 			Action build;
 			if (!levels.TryGetValue(name, out build)) {
 				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
@@ -249,7 +239,6 @@ namespace UnityEngine {
 			scene.RemoveAll(g => g.destroyed);
 			destroyQueue.RemoveAll(e => Object.Dead(e.Key));
 			Application.loadedLevelName = name;
-			Time.LevelLoaded();
 			building = true;
 			try { build(); }
 			catch (Exception e) { Report(e); }
@@ -257,7 +246,6 @@ namespace UnityEngine {
 			runDepth++;
 			try { foreach (GameObject go in scene.ToArray()) if (!go.destroyed && go.activeInHierarchy) Refresh(go, true, false); }
 			finally { runDepth--; }
-			if (op != null) op.isDone = true;
 		}
 
 		internal static void MakePrefab(GameObject go) {
@@ -270,13 +258,13 @@ namespace UnityEngine {
 		}
 
 		// ---- coroutines ----
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name) {
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
 			if (routine == null) return null;
 			if (!owner.gameObject.activeInHierarchy || owner.gameObject.prefab) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, methodName = name };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Advance(c);
 			return c;
@@ -297,7 +285,7 @@ namespace UnityEngine {
 					return;
 				}
 				object w = c.routine.Current;
-				if (w is IEnumerator) w = StartCoroutine(c.owner, (IEnumerator)w, null);
+				if (w is IEnumerator) w = StartCoroutine(c.owner, (IEnumerator)w);
 				c.waitFor = w;
 				if (w is WaitForSeconds) c.resumeAt = (float)(Time.exactTime + ((WaitForSeconds)w).seconds);
 			} catch (Exception e) {
@@ -315,7 +303,6 @@ namespace UnityEngine {
 				object w = c.waitFor;
 				if (w is WaitForSeconds && Time.exactTime + 1e-4 < c.resumeAt) continue;
 				if (w is Coroutine && !((Coroutine)w).done) continue;
-				if (w is AsyncOperation && !((AsyncOperation)w).isDone) continue;
 				Advance(c);
 			}
 			coroutines.RemoveAll(c => c.done);

@@ -17,14 +17,12 @@ namespace UnityEngine {
 		// Names of the clips played (AudioSource.Play / PlayOneShot while not muted), in order.
 		public static List<string> Sounds = new List<string>();
 		public static bool Quiet;
-		public static bool QuitRequested;
 
 		public static string PrefsFile { get { return PlayerPrefs.File; } set { PlayerPrefs.File = value; } }
 
 		public static void Reset() {
 			Engine.Clear();
 			Errors.Clear(); Exceptions.Clear(); OpenedUrls.Clear(); Sounds.Clear();
-			QuitRequested = false;
 			PlayerPrefs.Clear();
 			Input.Reset();
 			Time.Reset();

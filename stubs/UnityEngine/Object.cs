@@ -7,17 +7,14 @@ using System.Reflection;
 
 namespace UnityEngine {
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8 }
 
 	public class Object {
 		static int nextId = 1;
 		int instanceId = nextId++;
 		string objectName = "";
 		internal bool destroyed;
-		public HideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-		public int GetInstanceID() { return instanceId; }
 		internal void Renew() { instanceId = nextId++; destroyed = false; }
 		// A component made with new (on no object) reads as null, as in Unity.
 		internal static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed || (o is Component && ((Component)o).gameObject is null); }
@@ -36,10 +33,8 @@ namespace UnityEngine {
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null); }
 
-		// Takes effect at the end of the frame (after t seconds of scaled time with a delay).
+		// Takes effect at the end of the frame.
 		public static void Destroy(Object obj) { Engine.Destroy(obj, 0); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target) {
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
@@ -88,13 +83,11 @@ namespace UnityEngine {
 		public bool activeInHierarchy {
 			get { Transform p = transform.parent; return selfActive && (p == null || p.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value) {
 			if (selfActive == value) return;
 			selfActive = value;
 			Engine.Refresh(this, Engine.Running);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type) {
@@ -105,7 +98,6 @@ namespace UnityEngine {
 			if (!prefab) Engine.Refresh(this, Engine.Running, false);
 			return c;
 		}
-		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type) {
@@ -118,11 +110,7 @@ namespace UnityEngine {
 			return null;
 		}
 		public T[] GetComponents<T>() { return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 		// Self first, then children depth first; only active objects unless includeInactive.
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren<Component>(false).FirstOrDefault(type.IsInstanceOfType); }
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) {
 			List<T> found = new List<T>();
 			Collect(this, includeInactive, found);
@@ -134,22 +122,13 @@ namespace UnityEngine {
 			foreach (Transform child in go.transform.children.ToArray()) Collect(child.gameObject, includeInactive, found);
 		}
 
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		// Not delivered to an inactive object (Host.Click does that).
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			Engine.Send(this, methodName, value, options, !activeInHierarchy);
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) {
-			foreach (Transform t in GetComponentsInChildren<Transform>()) t.gameObject.SendMessage(methodName, value, options);
 		}
 
 		// Active objects only.
@@ -159,8 +138,6 @@ namespace UnityEngine {
 		public static GameObject[] FindGameObjectsWithTag(string tag) {
 			return Engine.scene.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 	}
 
 	public class Component : Object {
@@ -169,29 +146,13 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public Component GetComponentInChildren(Type type) { return gameObject.GetComponentInChildren(type); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(methodName, value, options); }
 
 		// Engine hooks for built-in components: first activation and one tick per frame while active.
 		internal virtual void EngineAwake() { }
@@ -205,16 +166,12 @@ namespace UnityEngine {
 			get { return isEnabled; }
 			set { if (isEnabled == value) return; isEnabled = value; if (gameObject != null && !gameObject.prefab) Engine.Refresh(gameObject, Engine.Running, false); }
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour {
 		internal bool started, live;
-		public bool useGUILayout = true;
 
-		public static void print(object message) { Debug.Log(message); }
-
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value) {
 			MethodInfo m = Engine.FindMethod(GetType(), methodName, value != null);
@@ -223,26 +180,7 @@ namespace UnityEngine {
 				return null;
 			}
 			IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value });
-			return Engine.StartCoroutine(this, routine, methodName);
-		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.methodName == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
-		public void Invoke(string methodName, float time) { Engine.StartCoroutine(this, Invoker(methodName, time, -1), "Invoke:" + methodName); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.StartCoroutine(this, Invoker(methodName, time, repeatRate), "Invoke:" + methodName); }
-		public void CancelInvoke() { Engine.StopCoroutines(this, c => c.methodName != null && c.methodName.StartsWith("Invoke:")); }
-		public void CancelInvoke(string methodName) { Engine.StopCoroutines(this, c => c.methodName == "Invoke:" + methodName); }
-		public bool IsInvoking(string methodName) { return Engine.coroutines.Any(c => c.owner == this && !c.done && c.methodName == "Invoke:" + methodName); }
-		IEnumerator Invoker(string methodName, float time, float repeat) {
-			if (time > 0) yield return new WaitForSeconds(time);
-			do {
-				MethodInfo m = Engine.FindMethod(GetType(), methodName, false);
-				if (m == null) { Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called."); yield break; }
-				Engine.Call(this, m, null);
-				if (repeat >= 0) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0);
+			return Engine.StartCoroutine(this, routine);
 		}
 	}
 
@@ -251,26 +189,13 @@ namespace UnityEngine {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal bool done;
 		internal float resumeAt;
 		internal object waitFor;
 		internal int lastFrame;
 		internal Coroutine() { }
 	}
-
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute {
-		public RequireComponent(Type type) { }
-	}
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute {
-		public AddComponentMenu(string menuName) { }
-	}
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 }

@@ -11,10 +11,9 @@ namespace UnityEngine {
 
 	[Flags]
 	public enum RigidbodyConstraints {
-		None = 0,
 		FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
 		FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+		FreezeRotation = 112, FreezeAll = 126
 	}
 
 	public struct Ray {
@@ -38,7 +37,6 @@ namespace UnityEngine {
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct ContactPoint {
@@ -59,7 +57,6 @@ namespace UnityEngine {
 
 		public Collider collider { get; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 		public ContactPoint[] contacts { get; }
 	}
 
@@ -81,10 +78,6 @@ namespace UnityEngine {
 			case ForceMode.Impulse: pendingVelocityChange += force / mass; break;
 			case ForceMode.VelocityChange: pendingVelocityChange += force; break;
 			}
-		}
-
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) {
-			AddForce(new Vector3(x, y, z), mode);
 		}
 
 		internal void Integrate(float dt) {

@@ -4,9 +4,9 @@ using System;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum TextAlignment { Left, Center, Right }
+	public enum TextAnchor { UpperLeft, UpperCenter, LowerLeft, LowerCenter, LowerRight }
+	public enum FontStyle { }
+	public enum TextAlignment { }
 
 	public class Texture : Object {
 		public virtual int width { get; set; }
@@ -17,7 +17,6 @@ namespace UnityEngine {
 	}
 
 	public class Shader : Object {
-		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
 	public class Material : Object {
@@ -25,7 +24,6 @@ namespace UnityEngine {
 		public Color color = Color.white;
 		public Texture mainTexture;
 		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 	}
 
@@ -35,8 +33,6 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		public bool enabled = true;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 		Material shared;
 		bool ownMaterial;
 		public Material sharedMaterial { get { return shared; } set { shared = value; ownMaterial = false; } }
@@ -49,7 +45,6 @@ namespace UnityEngine {
 			}
 			set { shared = value; ownMaterial = false; }
 		}
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		internal override void OnCloned() { ownMaterial = false; }
 	}
 	public class MeshRenderer : Renderer { }
@@ -61,39 +56,26 @@ namespace UnityEngine {
 		public FontStyle fontStyle;
 		public TextAnchor anchor;
 		public TextAlignment alignment;
-		public float characterSize = 1;
-		public float lineSpacing = 1;
-		public float offsetZ;
-		public float tabSize = 4;
-		public bool richText = true;
 		public Color color = Color.white;
 	}
 
 	public class LineRenderer : Renderer {
-		public bool useWorldSpace = true;
 		public float startWidth = 1, endWidth = 1;
 		public Color startColor = Color.white, endColor = Color.white;
 		public Vector3[] positions = new Vector3[2];
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) {
 			if (index < 0 || index >= positions.Length) { Debug.LogError("LineRenderer.SetPosition index out of bounds!"); return; }
 			positions[index] = position;
 		}
 	}
 
-	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	public class Camera : Behaviour {
 		public bool orthographic;
 		public float orthographicSize = 5;
 		public float fieldOfView = 60;
-		public float nearClipPlane = 0.3f, farClipPlane = 1000;
-		public float depth;
-		public int cullingMask = -1;
-		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0);
-		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+		public float nearClipPlane = 0.3f;
 
 		// The enabled camera tagged "MainCamera" on an active object.
 		public static Camera main {
@@ -105,9 +87,6 @@ namespace UnityEngine {
 				return null;
 			}
 		}
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
-		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
 		// Half height of the view at distance z from the camera.
 		float HalfHeight(float z) { return orthographic ? orthographicSize : z * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
@@ -134,18 +113,14 @@ namespace UnityEngine {
 		public bool loop = true;
 		public bool playOnAwake = true;
 		public float duration = 5;
-		public float startLifetime = 5, startSpeed = 5, startSize = 1, startRotation, startDelay, playbackSpeed = 1, gravityModifier;
+		public float startSize = 1, playbackSpeed = 1;
 		public Color startColor = Color.white;
 		public float emissionRate = 10;
-		public bool enableEmission = true;
-		public int maxParticles = 1000;
 		public float time;
 		bool playing, paused;
 
 		public bool isPlaying { get { return playing; } }
-		public bool isPaused { get { return paused; } }
 		public bool isStopped { get { return !playing && !paused; } }
-		public int particleCount { get { return playing || paused ? Math.Min(maxParticles, (int)(emissionRate * Math.Min(time, startLifetime))) : 0; } }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { Each(withChildren, p => { if (p.isStopped) p.time = 0; p.playing = true; p.paused = false; }); }
@@ -153,14 +128,10 @@ namespace UnityEngine {
 		public void Stop(bool withChildren) { Each(withChildren, p => { p.playing = p.paused = false; p.time = 0; }); }
 		public void Pause() { Pause(true); }
 		public void Pause(bool withChildren) { Each(withChildren, p => { if (p.playing) { p.playing = false; p.paused = true; } }); }
-		public void Clear() { Clear(true); }
-		public void Clear(bool withChildren) { }
 		public void Simulate(float t) { Simulate(t, true, true); }
-		public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
 		public void Simulate(float t, bool withChildren, bool restart) {
 			Each(withChildren, p => { p.time = (restart ? 0 : p.time) + t; p.playing = false; p.paused = true; });
 		}
-		public bool IsAlive() { return !isStopped; }
 
 		void Each(bool withChildren, Action<ParticleSystem> act) {
 			if (!withChildren) { act(this); return; }
@@ -176,9 +147,8 @@ namespace UnityEngine {
 
 	public class AudioClip : Object {
 		public float length = 1;
-		public int samples, channels = 1, frequency = 44100;
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) {
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = (float)lengthSamples / frequency };
+			return new AudioClip { name = name, length = (float)lengthSamples / frequency };
 		}
 	}
 
@@ -197,9 +167,7 @@ namespace UnityEngine {
 			playing = true; time = 0;
 			Record(clip, volume);
 		}
-		public void Play(ulong delay) { Play(); }
 		public void Stop() { playing = false; time = 0; }
-		public void Pause() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) Record(clip, volume * volumeScale); }
 		void Record(AudioClip c, float v) { if (!mute && v > 0 && enabled) Host.Sounds.Add(c.name); }
@@ -214,34 +182,20 @@ namespace UnityEngine {
 
 	public class GUIStyleState {
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	public class GUIStyle {
 		public string name = "";
 		public GUIStyleState normal = new GUIStyleState(), focused = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState();
-		public TextAnchor alignment;
-		public int fontSize;
-		public Font font;
-		public FontStyle fontStyle;
-		public bool wordWrap;
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other) {
-			name = other.name; alignment = other.alignment; fontSize = other.fontSize; font = other.font; fontStyle = other.fontStyle; wordWrap = other.wordWrap;
-			normal = other.normal; focused = other.focused; active = other.active; hover = other.hover;
-		}
 		public static GUIStyle none { get { return new GUIStyle(); } }
 	}
 
 	public sealed class GUISettings {
 		public Color cursorColor = Color.white;
-		public float cursorFlashSpeed = -1;
-		public Color selectionColor = new Color(0.5f, 0.5f, 1, 1);
-		public bool doubleClickSelectsWord = true, tripleClickSelectsLine = true;
 	}
 
 	public class GUISkin : Object {
-		public Font font;
 		public GUISettings settings = new GUISettings();
 		public GUIStyle box = new GUIStyle { name = "box" }, button = new GUIStyle { name = "button" }, label = new GUIStyle { name = "label" };
 		public GUIStyle textField = new GUIStyle { name = "textfield" }, textArea = new GUIStyle { name = "textarea" }, window = new GUIStyle { name = "window" };
@@ -263,14 +217,9 @@ namespace UnityEngine {
 	public static class GUI {
 		static GUISkin skinSet, skinDefault;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
-		public static Color color = Color.white, backgroundColor = Color.white, contentColor = Color.white;
-		public static bool enabled = true;
-		public static int depth;
 		public static GUISkin skin { get { return skinSet ?? (skinDefault ?? (skinDefault = new GUISkin { name = "GameSkin" })); } set { skinSet = value; } }
-		internal static void Reset() { skinSet = null; skinDefault = null; matrix = Matrix4x4.identity; color = backgroundColor = contentColor = Color.white; enabled = true; }
+		internal static void Reset() { skinSet = null; skinDefault = null; matrix = Matrix4x4.identity; }
 
-		// Takes the text typed this frame (Input.inputString; '\b' erases) and caps it at maxLength.
-		public static string TextField(Rect position, string text) { return TextField(position, text, -1); }
 		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, skin.textField); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) {
 			text = text ?? "";
@@ -280,11 +229,5 @@ namespace UnityEngine {
 			}
 			return maxLength >= 0 && text.Length > maxLength ? text.Substring(0, maxLength) : text;
 		}
-		public static void Label(Rect position, string text) { }
-		public static void Label(Rect position, string text, GUIStyle style) { }
-		public static bool Button(Rect position, string text) { return false; }
-		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
-		public static void DrawTexture(Rect position, Texture image) { }
-		public static void Box(Rect position, string text) { }
 	}
 }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum Space { World, Self }
+	public enum Space { Self }
 
 	public class Transform : Component, IEnumerable {
 		internal Vector3 localPos, localScl = Vector3.one;
@@ -28,9 +28,7 @@ namespace UnityEngine {
 		// Scale of the parent chain, component by component (rotations ignored, as for 2D).
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = FromTo(Vector3.up, value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = FromTo(Vector3.right, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Matrix4x4 localToWorldMatrix { get { return Matrix4x4.TRS(position, rotation, lossyScale); } }
 		static Quaternion FromTo(Vector3 from, Vector3 to) {
 			Vector3 axis = Vector3.Cross(from, to);
 			if (axis.sqrMagnitude < 1e-12f) axis = Vector3.Dot(from, to) >= 0 ? Vector3.forward : Vector3.Cross(from, Vector3.forward).sqrMagnitude > 1e-6f ? Vector3.Cross(from, Vector3.forward) : Vector3.up;
@@ -47,12 +45,9 @@ namespace UnityEngine {
 			return new Vector3(Div(v.x, localScl.x), Div(v.y, localScl.y), Div(v.z, localScl.z));
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays) {
 			if (p == parentT) return;
 			for (Transform t = p; t != null; t = t.parentT) if (t == this) return;
@@ -69,28 +64,16 @@ namespace UnityEngine {
 			}
 			if (!gameObject.prefab) Engine.Refresh(gameObject, Engine.Running);
 		}
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
-		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? rotation * v : v; }
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
 		public void Rotate(Vector3 euler, Space relativeTo) {
 			Quaternion q = Quaternion.Euler(euler);
 			if (relativeTo == Space.Self) localRot = localRot * q;
 			else rotation = q * rotation;
 		}
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { localRot = localRot * Quaternion.AngleAxis(angle, axis); }
-		public void LookAt(Vector3 worldPosition) {
-			Vector3 d = (worldPosition - position).normalized;
-			if (d.sqrMagnitude > 0) rotation = FromTo(Vector3.forward, d);
-		}
 
-		public int childCount { get { return children.Count; } }
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
 		// Direct children by name; "a/b" walks down a path.

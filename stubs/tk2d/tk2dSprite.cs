@@ -15,8 +15,6 @@ public class tk2dSpriteCollectionData : Object {
 		spriteNames.AddRange(names);
 	}
 
-	public int Count { get { return spriteNames.Count; } }
-
 	// The index of the name, or -1 for a name the collection does not hold.
 	public int GetSpriteIdByName(string name) {
 		return spriteNames.IndexOf(name);
@@ -48,17 +46,8 @@ public class tk2dBaseSprite : MonoBehaviour {
 		spriteId = GetSpriteIdByName(name);
 	}
 
-	public void SetSprite(tk2dSpriteCollectionData collection, int id) {
-		Collection = collection;
-		spriteId = id;
-	}
-
 	public void SetSprite(string name) {
 		spriteId = GetSpriteIdByName(name);
-	}
-
-	public void SetSprite(int id) {
-		spriteId = id;
 	}
 }
 

@@ -62,17 +62,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		ShowFrame(0);
 	}
 
-	// Plays the current clip again, or the library's first clip.
-	public void Play() {
-		string name = CurrentClipName;
-		if (name == null && (object)Library != null && Library.clips.Count > 0) name = Library.clips[0].name;
-		if (name != null) { Playing = false; Play(name); }
-	}
-
-	public void Stop() {
-		Playing = false;
-	}
-
 	void Update() {
 		tk2dSpriteAnimationClip clip = CurrentClip;
 		if (!Playing || clip == null || clip.frames.Count == 0) return;
@@ -107,7 +96,4 @@ public class tk2dAnimatedSprite : tk2dSprite {
 	public string CurrentClipName { get { tk2dSpriteAnimator a = GetComponent<tk2dSpriteAnimator>(); return a != null ? a.CurrentClipName : null; } }
 
 	public void Play(string name) { Animator.Play(name); }
-	public void Play() { Animator.Play(); }
-	public void Stop() { Animator.Stop(); }
-	public bool IsPlaying(string name) { return Animator.IsPlaying(name); }
 }

@@ -8,7 +8,6 @@ namespace Facebook {
 
 	public enum IfNotExist {
 		AddNew,
-		ReturnNull,
 	}
 
 	public static class FB {
