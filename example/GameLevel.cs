@@ -524,12 +524,6 @@ namespace Example {
 			return p;
 		}
 
-		static void Link(GameObject go, GameObject target, string message) {
-			ButtonLink link = go.AddComponent<ButtonLink>();
-			link.target = target;
-			link.message = message;
-		}
-
 		static BoxCollider Box(GameObject go, float w, float h, float d, bool trigger) {
 			BoxCollider box = go.AddComponent<BoxCollider>();
 			box.size = new Vector3(w, h, d);

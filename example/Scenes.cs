@@ -107,11 +107,16 @@ namespace Example {
 		public static GameObject Button(string name, GameObject parent, float x, float y, string spriteName, GameObject target, string message, string arg = null) {
 			GameObject go = Obj(name, parent, x, y);
 			Sprite(go, spriteName);
-			ButtonLink b = go.AddComponent<ButtonLink>();
-			b.target = target;
-			b.message = message;
-			b.arg = arg;
+			Link(go, target, message).arg = arg;
 			return go;
+		}
+
+		// What a press on go sends, and to whom.
+		static ButtonLink Link(GameObject go, GameObject target, string message) {
+			ButtonLink link = go.AddComponent<ButtonLink>();
+			link.target = target;
+			link.message = message;
+			return link;
 		}
 
 		// Sets a field (public or private, on the type or a base type) as the inspector would.
