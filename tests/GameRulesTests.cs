@@ -6,6 +6,14 @@ using UnityEngine;
 using Xunit;
 
 public class GameRulesTests {
+	// Press the big cannon's button, hold it until the barrel has swung off straight, and release.
+	static void FireBigCannon(CannonBig big) {
+		Vector3 button = Run.Screen(Host.Find("CannonBt").transform.position);
+		Host.TouchDown(button.x, button.y);
+		Run.Until(() => Mathf.Abs(big.GetBarrelRotate()) > 12, 200);
+		Host.TouchUp();
+	}
+
 	static ChalkLine[] Lines() { return Run.Named("ChalkLine(Clone)").Select(g => g.GetComponent<ChalkLine>()).ToArray(); }
 
 	[Fact]
@@ -174,10 +182,7 @@ public class GameRulesTests {
 		Assert.True(Host.Find("CannonGauge").activeSelf);
 		Run.Tap(100, 900);
 		Assert.True(p.CannonBigFlg);
-		Vector3 button = Run.Screen(Host.Find("CannonBt").transform.position);
-		Host.TouchDown(button.x, button.y);
-		Run.Until(() => Mathf.Abs(big.GetBarrelRotate()) > 12, 200);
-		Host.TouchUp();
+		FireBigCannon(big);
 		Host.Frame();
 		Assert.False(p.CannonBigFlg);
 		Assert.False(Host.Find("CannonBt").activeSelf);
@@ -199,10 +204,7 @@ public class GameRulesTests {
 		Rigidbody body = p.GetComponent<Rigidbody>();
 		CannonBig big = Run.Put("CannonBig", p).GetComponent<CannonBig>();
 		Host.Frames(5);
-		Vector3 button = Run.Screen(Host.Find("CannonBt").transform.position);
-		Host.TouchDown(button.x, button.y);
-		Run.Until(() => Mathf.Abs(big.GetBarrelRotate()) > 12, 200);
-		Host.TouchUp();
+		FireBigCannon(big);
 		Host.Frames(2);
 		float vx = body.velocity.x;
 		Run.Until(() => body.velocity.x * vx < 0, 100);
