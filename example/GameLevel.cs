@@ -400,14 +400,13 @@ namespace Example {
 			// The start boost flies through these.
 			for (int i = 0; i < 10; i++) Star(stage, 0, 100 + i * 100);
 			Block(stage, 0, 500, 14);
-			// A line a jump (about 27 units each): a big star, a magnet that pulls in the stars beside it,
-			// chalk, then a speed-up through a broken block into the cannon.
+			// A line a jump (about 39 units each): a big star, a magnet that pulls in the stars beside it,
+			// chalk, then a speed-up into the cannon.
 			BigStar(stage, 0, 1325);
 			Item<Magnet>(stage, "Magnet", Define.DEFINE_TAG_MAGNET, 0, 1350, "magnet", "magnet_white");
 			for (int i = 0; i < 6; i++) Star(stage, i % 2 == 0 ? -14 : 14, 1360 + i * 8);
 			Item<Chalk>(stage, "Chalk", Define.DEFINE_TAG_CHALK, 0, 1378, "chalk", "chalk_white");
 			Item<SpeedUp>(stage, "SpeedUp", Define.DEFINE_TAG_SPEED_UP, 0, 1405, "speed_up", "speed_up_white");
-			BrokenBlock(stage, 0, 1480, 16);
 			MakeCannon<Cannon>(stage, "Cannon", Define.DEFINE_TAG_CANNON, 0, 1545, 0);
 			// The cannon shot passes forty big stars: a full fever gauge.
 			for (int i = 0; i < 40; i++) BigStar(stage, 0, 1565 + i * 7);
@@ -429,9 +428,10 @@ namespace Example {
 			gear.max_z = big.MaxRotate;
 			gear.min_z = big.MiniRotate;
 			for (int i = 0; i < 8; i++) Star(stage, 0, 3300 + i * 60);
-			// A needle under the top of the big cannon's straight shot: passed while invincible on the
-			// way up, deadly on the way down.
-			Needle(stage, 0, 3995);
+			// Left of the straight path, where a line at 30° under the top of that shot sends the player: a
+			// broken block to land on, and a needle above it that kills once the invincibility is over.
+			BrokenBlock(stage, -18, 4025, 16);
+			Needle(stage, -21, 4058);
 		}
 
 		static void Needle(GameObject stage, float x, float y) {

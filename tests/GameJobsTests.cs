@@ -287,7 +287,8 @@ public class GameJobsTests {
 		Run.Put("SpeedUp", p);
 		Host.Frame();
 		GuardBlock guard = p.guardblock;
-		Run.Put("Needle", p);
+		// Beside the player as the boost carries it past (below it, the player would land on it).
+		Run.Put("Needle", p, 4, 2.4f);
 		Host.Frames(20);
 		Assert.Equal(Player.STATE_NORMAL, p.PlayerState);
 		Assert.True(guard.transform.localScale.x > 24);

@@ -50,10 +50,29 @@ public class GameRulesTests {
 	}
 
 	[Fact]
+	public void AFlatLineJumpsStraightUpAndATiltedOneSideways() {
+		Player p = Run.Ready();
+		Rigidbody body = p.GetComponent<Rigidbody>();
+		Run.Land(p);
+		Assert.Equal(0, body.velocity.x);
+		Run.Until(() => Run.Vy(p) < 0, 300);
+		Vector3 at = Run.Screen(p.transform.position);
+		// 30 degrees, rising to the right: the landing leaves the player moving down the slope, leftwards.
+		Run.Draw(at.x - 100, at.y - 118, at.x + 100, at.y - 2);
+		Run.Until(() => p.JumpFlg, 60);
+		Run.Until(() => Run.Vy(p) > 40, 20);
+		Host.Frame();
+		Assert.True(body.velocity.x < -3, "vx " + body.velocity.x);
+		Assert.NotEqual("0km/h", p.speed_display.text);
+		Play.NoErrors();
+	}
+
+	[Fact]
 	public void StuckInABlockJumpsAfterTenSteps() {
 		Player p = Run.Ready();
 		Run.Until(() => Run.Vy(p) < 0, 300);
-		Run.Put("Block", p);
+		// The player's centre just inside the block's top: no way out is pushed, so it stays stuck.
+		Run.Put("Block", p, 0, -1.4f);
 		Host.Frames(8);
 		Assert.False(p.JumpFlg);
 		Run.Until(() => p.JumpFlg, 4);

@@ -1,6 +1,7 @@
 // Stands in for the Unity engine's physics: Physics.gravity, Rigidbody, Sphere/BoxCollider, collision
 // and trigger messages, Collider.Raycast. Plain: bodies integrate forces and velocity each fixed step,
-// overlaps are tested in 3D (boxes turn about z only), and there is no collision response.
+// overlaps are tested in 3D (boxes turn about z only), and a solid contact stops a body's sphere from
+// moving into the other collider (no bounciness, no friction).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -87,9 +88,7 @@ namespace UnityEngine {
 			pendingAcceleration = Vector3.zero;
 			pendingVelocityChange = Vector3.zero;
 			v *= Math.Clamp(1 - drag * dt, 0f, 1f);
-			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
-			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+			v = Free(v);
 			velocity = v;
 			if (v.x != 0 || v.y != 0 || v.z != 0)
 				transform.position = transform.position + v * dt;
@@ -101,6 +100,29 @@ namespace UnityEngine {
 			angularVelocity = w;
 			if (w.z != 0)
 				transform.rotation = Quaternion.Euler(0, 0, w.z * dt * Physics.RadToDeg) * transform.rotation;
+		}
+
+		// A movement with the frozen axes left out.
+		internal Vector3 Free(Vector3 v) {
+			if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
+			if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
+			return v;
+		}
+
+		// A sphere of this body that overlaps a solid collider leaves it along the contact normal and
+		// loses the part of its velocity that goes into it, so a body landing on a slope moves along it.
+		// A centre inside the other collider gives no normal: the body is left where it is.
+		internal void Resolve(SphereCollider sphere, Collider other) {
+			Vector3 centre = sphere.Centre(), d = centre - other.ClosestPoint(centre);
+			float length = d.magnitude, depth = sphere.WorldRadius() - length;
+			if (length < 1e-6f || depth <= 0)
+				return;
+			Vector3 normal = d / length;
+			transform.position = transform.position + Free(normal * depth);
+			float into = Physics.Dot(velocity, normal);
+			if (into < 0)
+				velocity = Free(velocity - normal * into);
 		}
 	}
 
@@ -339,6 +361,13 @@ namespace UnityEngine {
 				}
 			}
 
+			foreach (KeyValuePair<Pair, bool> pair in now) {
+				if (pair.Value)
+					continue;
+				Resolve(pair.Key.a, pair.Key.b);
+				Resolve(pair.Key.b, pair.Key.a);
+			}
+
 			// Exits first (a pair that turned between trigger and solid leaves one kind and enters the other).
 			List<KeyValuePair<Pair, bool>> previous = new List<KeyValuePair<Pair, bool>>(touching);
 			foreach (KeyValuePair<Pair, bool> old in previous) {
@@ -352,6 +381,12 @@ namespace UnityEngine {
 				SendBoth(pair.Key, pair.Value, stay ? "Stay" : "Enter");
 			}
 			touching = now;
+		}
+
+		static void Resolve(Collider self, Collider other) {
+			Rigidbody body = self.attachedRigidbody;
+			if (self is SphereCollider sphere && !ReferenceEquals(body, null))
+				body.Resolve(sphere, other);
 		}
 
 		static void SendBoth(Pair pair, bool trigger, string phase) {
