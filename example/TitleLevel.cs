@@ -63,7 +63,6 @@ namespace Example {
 			fps.AddComponent<tk2dTextMesh>();
 			fps.AddComponent<TextMeshObject>();
 			fps.AddComponent<FrameRate>();
-			if (UnityEngine.Object.FindObjectOfType<ImmersiveMode>() == null) Obj("ImmersiveMode").AddComponent<ImmersiveMode>();
 			Obj("FacebookLoader").AddComponent<Facebook.IOSFacebookLoader>();
 			GameObject info = Obj("AppInfo");
 			info.AddComponent<GoogleAnalytics>();

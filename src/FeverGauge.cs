@@ -183,8 +183,8 @@ public class FeverGauge : MonoBehaviour
 						break;
 				}
 			}
-			// Flips the pulse direction between alpha 0.7 and 1. The addit computed above is never
-			// applied to the button color.
+			// Pulses the button's alpha, flipping the direction between 0.7 and 1.
+			mFeverButton.color = new Color(1f, 1f, 1f, mFeverButton.color.a + addit);
 			if(BtAlphaFlg)
 			{
 				if(mFeverButton.color.a >= 1)

@@ -639,12 +639,14 @@ public class Player : MonoBehaviour
 		if(PlayerState == STATE_NORMAL && collider.gameObject.tag=="Wall" && WarpFlg==false)
 		{
 			// Past ±35 in local x the player is mirrored to the other side; WarpFlg keeps this to
-			// one warp.
+			// one warp until it leaves the wall.
 			WarpPos = transform.localPosition.x;
 			if(WarpPos >=35 || WarpPos<=-35)
 			{
 				WarpPos = WarpPos*-1;
 				transform.localPosition = new Vector3(transform.localPosition.x*-1,transform.localPosition.y,transform.localPosition.z);
+				// ワープは速度に入れない
+				OldPosition = this.gameObject.transform.position;
 				WarpFlg = true;
 			}
 		}
@@ -949,6 +951,10 @@ public class Player : MonoBehaviour
 
 	void OnTriggerExit(Collider collider)
 	{
+		if (collider.gameObject.tag == "Wall")
+		{
+			WarpFlg = false;
+		}
 		switch (collider.gameObject.name)
 		{
 		case "Star":

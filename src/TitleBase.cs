@@ -50,6 +50,7 @@ public class TitleBase : MonoBehaviour {
 	void Start () {
 		unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		ImmersiveMode.instance.EnableImmersiveMode();
 		//テロップ表示するのを消しとく
 		mTitleBt = GameObject.FindGameObjectsWithTag("TitleBt");
 		for(int i=0;i<mTitleBt.Length;i++) {

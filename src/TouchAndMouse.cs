@@ -18,18 +18,26 @@ public class TouchAndMouse : MonoBehaviour
 
 	void Update()
 	{
+		// ポーズ中のタッチは大砲に効かない(線はChalkLineManagerが断る)
+		bool paused = pause.PauseFlg;
 		if (Input.GetMouseButtonDown(0))
 		{
 			if (player.CannonBigFlg)
 			{
 				// 線を引くタッチではない
 				chalk_line_manager.touch_flg = false;
-				cannon_bt.TouchCheck();
+				if (!paused)
+				{
+					cannon_bt.TouchCheck();
+				}
 			}
 			else if (player.CannonFlg)
 			{
 				chalk_line_manager.touch_flg = false;
-				Fire(CANNON_POWER);
+				if (!paused)
+				{
+					Fire(CANNON_POWER);
+				}
 			}
 			else
 			{
@@ -44,7 +52,7 @@ public class TouchAndMouse : MonoBehaviour
 		{
 			if (player.CannonBigFlg)
 			{
-				if (cannon_bt.ReleaseCheck())
+				if (!paused && cannon_bt.ReleaseCheck())
 				{
 					Fire(cannon_bt.GetPower() * CANNON_BIG_RATE);
 				}

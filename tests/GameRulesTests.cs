@@ -166,6 +166,12 @@ public class GameRulesTests {
 		Host.Frames(3);
 		Assert.True(p.CannonFlg);
 		Assert.Equal(1f, p.mFeverGauge.Point);
+		// The full gauge's button pulses down to alpha 0.7 and back.
+		tk2dSprite button = p.mFeverGauge.mFeverButton;
+		float low = 1;
+		for (int i = 0; i < 30; i++) { Host.Frame(); low = Math.Min(low, button.color.a); }
+		Assert.InRange(low, 0.68f, 0.7f);
+		Assert.True(button.color.a > low);
 		Play.Click("Player", "OnClickFeverBt");
 		Assert.NotEqual(RigidbodyConstraints.FreezeAll, body.constraints);
 		Run.Tap(100, 900);
@@ -187,6 +193,32 @@ public class GameRulesTests {
 		}
 		Assert.False(p.CannonFlg);
 		Run.Until(() => { cannon.position = p.transform.position; return p.CannonFlg; }, 8);
+		Play.NoErrors();
+	}
+
+	[Fact]
+	public void TouchesWhilePausedLeaveThePlayerInTheCannons() {
+		Player p = Run.Ready();
+		Run.Put("Cannon", p);
+		Host.Frames(5);
+		Play.Click("Pause", "OnClickPause");
+		Run.Tap(100, 900);
+		Play.Click("Pause", "OnClickPause");
+		Host.Frames(5);
+		Assert.True(p.CannonFlg);
+		Run.Tap(100, 900);
+		Assert.False(p.CannonFlg);
+		Run.Put("CannonBig", p);
+		Host.Frames(5);
+		Vector3 button = Run.Screen(Host.Find("CannonBt").transform.position);
+		Play.Click("Pause", "OnClickPause");
+		Host.TouchDown(button.x, button.y);
+		Host.Frame();
+		Play.Click("Pause", "OnClickPause");
+		Host.Frames(20);
+		Host.TouchUp();
+		Host.Frame();
+		Assert.True(p.CannonBigFlg);
 		Play.NoErrors();
 	}
 
@@ -230,8 +262,17 @@ public class GameRulesTests {
 		Assert.Equal(-0.7f * vx, body.velocity.x, 2);
 		Assert.InRange(Mathf.Abs(p.transform.localPosition.x), 29, 31);
 		Run.Until(() => !p.collider.isTrigger, 300);
-		float x = p.transform.localPosition.x;
-		Run.Until(() => p.transform.localPosition.x * x < 0 && Mathf.Abs(p.transform.localPosition.x) > 30, 200);
+		// Solid, it warps across each time it goes out of the side, and a warp is not speed.
+		int warps = 0;
+		float last = p.transform.localPosition.x, fastest = 0;
+		Run.Until(() => {
+			float x = p.transform.localPosition.x;
+			if (Mathf.Abs(x - last) > 60) warps++;
+			last = x;
+			fastest = Math.Max(fastest, Mathf.Abs(p.GetSpeed()));
+			return warps == 2;
+		}, 400);
+		Assert.InRange(fastest, 1, 999);
 		Play.NoErrors();
 	}
 

@@ -371,4 +371,15 @@ public class TitleRulesTests {
 		Assert.Equal(1136, GlobalCameraInfo.screenHeight);
 		Play.NoErrors();
 	}
+
+	// The title turns immersive mode on through the one ImmersiveMode object, kept across loads.
+	[Fact]
+	public void TitleTurnsOnImmersiveModeThroughOneObject() {
+		Play.Title();
+		Assert.True(AndroidNative.ImmersiveModeEnabled);
+		Host.LoadLevel("Title");
+		Host.Frame();
+		Assert.Single(Host.SceneObjects, g => g.GetComponent<ImmersiveMode>() != null);
+		Play.NoErrors();
+	}
 }

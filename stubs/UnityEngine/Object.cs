@@ -39,18 +39,6 @@ namespace UnityEngine {
 			GameObject go = target is Component ? ((Component)target).gameObject : target as GameObject;
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
-
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object[] FindObjectsOfType(Type type) {
-			List<Object> found = new List<Object>();
-			foreach (GameObject go in Engine.scene.ToArray()) {
-				if (go.destroyed || !go.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(go)) found.Add(go);
-				foreach (Component c in go.components) if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
-			}
-			return found.ToArray();
-		}
 	}
 
 	public sealed class GameObject : Object {
