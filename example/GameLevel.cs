@@ -1,7 +1,8 @@
-// The "Game" level: the camera that follows the climb (side walls on it), the player and its effects, the
-// chalk line manager and touch input, the HUD (height, speed, score, chalk and fever gauges, cut-in, cannon
-// button, pause), the opening comic, game over / results / score sending, and a fixed level of blocks,
-// items and cannons on the column the player climbs; and the prefabs the game instantiates.
+// The "Game" level: the camera that follows the climb (side walls on it) and one for the dialogs, the
+// player and its effects, the chalk line manager and touch input, the HUD (height, speed, score, chalk and
+// fever gauges, cut-in, cannon button, pause), the opening comic, game over / results / score sending, and
+// a fixed level of blocks, items and cannons on the column the player climbs; and the prefabs the game
+// instantiates.
 // Screen pixels map to world units 10:1 (orthographic size 56.8 over 1136 pixels); the camera sits at
 // x 162, so pixel x 320 is the middle of the column and the player rests 200 pixels below the centre.
 using UnityEngine;
@@ -74,11 +75,12 @@ namespace Example {
 			Physics.gravity = new Vector3(0, -Gravity, 0);
 			Obj("EffectParent");
 
-			GameObject cam = Obj("Main Camera", null, ColumnX, CameraOffset, -50);
+			Camera camera = Camera2D("Main Camera", ColumnX, CameraOffset, -50);
+			GameObject cam = camera.gameObject;
 			cam.tag = "MainCamera";
-			Camera camera = cam.AddComponent<Camera>();
-			camera.orthographic = true;
-			camera.orthographicSize = 56.8f;
+			// The dialogs (Prefab/SystemDialog) open at the origin, away from the climb: a camera of their
+			// own sees them there, as the title's camera does.
+			Camera2D("DialogCamera", 0, 0, -100);
 			GameObject hud = Obj("HUD", cam, 0, 0, 20);
 			// Side walls ride with the camera at the player's depth: past ±35 the player warps across.
 			foreach (float side in new float[] { -40, 40 }) {
@@ -410,7 +412,9 @@ namespace Example {
 			MakeCannon<Cannon>(stage, "Cannon", Define.DEFINE_TAG_CANNON, 0, 1545, 0);
 			// The cannon shot passes forty big stars: a full fever gauge.
 			for (int i = 0; i < 40; i++) BigStar(stage, 0, 1565 + i * 7);
-			// The fever flight passes a needle, a block and a cannon that shuttles across the column.
+			// The fever flight passes sixty big stars, a needle, a block and a cannon that shuttles across
+			// the column.
+			for (int i = 0; i < 60; i++) BigStar(stage, 0, 1908 + i * 16);
 			Needle(stage, 0, 2200);
 			Block(stage, 0, 2500, 14);
 			Cannon moving = MakeCannon<Cannon>(stage, "MovingCannon", Define.DEFINE_TAG_CANNON, -20, 2700, 0);

@@ -85,6 +85,14 @@ namespace Example {
 			return mesh;
 		}
 
+		// An orthographic camera: 1136 screen pixels are 113.6 units.
+		static Camera Camera2D(string name, float x, float y, float z) {
+			Camera camera = Obj(name, null, x, y, z).AddComponent<Camera>();
+			camera.orthographic = true;
+			camera.orthographicSize = 56.8f;
+			return camera;
+		}
+
 		// A text object with its language texts (Language picks one at Start).
 		public static TextMesh Label(string name, GameObject parent, float x, float y, string japanese, string english) {
 			TextMesh text = Text(Obj(name, parent, x, y));

@@ -19,13 +19,9 @@ namespace Example {
 
 		public static void Title() {
 			Managers();
-			GameObject cam = Obj("Main Camera", null, 0, 0, -100);
+			GameObject cam = Camera2D("Main Camera", 0, 0, -100).gameObject;
 			cam.tag = "MainCamera";
-			Camera camera = cam.AddComponent<Camera>();
-			camera.orthographic = true;
-			camera.orthographicSize = 56.8f;
 			cam.AddComponent<GlobalCameraInfo>();
-			TitleBase.m2DCamera = camera;
 
 			// Made before TitleBase so that its Start runs first: the title may open straight on select.
 			GameObject selectRoot = Obj("SelectScene");
