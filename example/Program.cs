@@ -100,8 +100,8 @@ namespace Example {
 				Transform parent = go.transform.parent;
 				Console.WriteLine("  " + (parent != null ? parent.name + "/" : "") + go.name + ":" + sb);
 			}
-			AudioSource bgm = SoundManager.instance != null ? SoundManager.instance.bgm_source : null;
-			Console.WriteLine("  (BGM " + (bgm != null && bgm.isPlaying ? bgm.clip.name : "off")
+			AudioSource bgm = Host.SceneObjects.SelectMany(g => g.GetComponents<AudioSource>()).FirstOrDefault(a => a.isPlaying && a.loop);
+			Console.WriteLine("  (BGM " + (bgm != null ? bgm.clip.name : "off")
 				+ ", banner " + (AndroidAdMobController.Banners.Exists(b => b.IsVisible) ? "shown" : "hidden")
 				+ ", ad icons " + (DirectTapPluginAndroid.ShownIcon != null ? "shown" : "hidden")
 				+ ", Google Play " + (GooglePlayConnection.CheckState() ? "connected" : "not connected") + ")");

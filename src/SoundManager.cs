@@ -11,8 +11,8 @@ public class SoundManager : MonoBehaviour
 	public AudioClip[] BGM;		// 0:タイトル 1:ゲーム
 	public AudioClip[] SE;		// 効果音(0〜22)
 
-	public AudioSource bgm_source;	// BGM用(Awakeで作る)
-	public AudioSource se_source;	// SE用(Awakeで作る)
+	private AudioSource bgm_source;	// BGM用(Awakeで作る)
+	private AudioSource se_source;	// SE用(Awakeで作る)
 
 	void Awake()
 	{

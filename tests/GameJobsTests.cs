@@ -120,7 +120,7 @@ public class GameJobsTests {
 		float white = 0;
 		Run.Until(() => { white = Math.Max(white, Play.Get<tk2dSprite>("ComicFade").color.a); return p.PlayerState == Player.STATE_NORMAL; }, 100);
 		Assert.True(white >= 0.99f);
-		Assert.Same(Scenes.BgmClips[1], SoundManager.instance.bgm_source.clip);
+		Assert.Equal("bgm_game", Play.Bgm);
 		Assert.Equal(RigidbodyConstraints.FreezeAll, p.GetComponent<Rigidbody>().constraints);
 		Assert.False(Host.Find("Comic").activeSelf);
 		Host.Frames(150);
@@ -370,27 +370,42 @@ public class GameJobsTests {
 	}
 
 	[Fact]
-	public void HouseAdOpensItsStoreAndCloses() {
+	public void HouseAdShowsOneTimeInThreeAndOpensEachAdsStore() {
 		Run.Results();
 		GameObject ad = Host.Find("HouseAd");
-		string[] stores = { "chalk_cannon", "chalk_dash", "fantasyofthemagic" };
-		// Shown one time in three: results again (object shown, asked to pop) until it is.
-		Action show = () => { for (int i = 0; i < 50 && !ad.activeSelf; i++) { ad.SetActive(true); Play.Click("HouseAd", "Pop", true); } };
-		show();
-		int kind = Array.IndexOf(new[] { "house_ad_cannon", "house_ad_dash", "house_ad_fanmagi" }, ad.GetComponent<tk2dSprite>().CurrentSpriteName);
+		// Before it pops, neither button does anything.
+		Play.Click("HouseAd", "ClickBatu");
 		Play.Click("HouseAd", "ClickAd");
-		Assert.Contains(stores[kind], Host.OpenedUrls.Single());
-		Assert.False(ad.activeSelf);
-		show();
-		Assert.True(ad.activeSelf);
+		Assert.Empty(Host.OpenedUrls);
+		// Each results screen shows the ad's object and asks it to pop; a shown ad is clicked.
+		var urls = new System.Collections.Generic.Dictionary<string, string>();
+		int shown = 0;
+		for (int i = 0; i < 300; i++) {
+			ad.SetActive(true);
+			Play.Click("HouseAd", "Pop", true);
+			if (!ad.activeSelf) continue;
+			shown++;
+			string kind = ad.GetComponent<tk2dSprite>().CurrentSpriteName;
+			Play.Click("HouseAd", "ClickAd");
+			Assert.False(ad.activeSelf);
+			urls[kind] = Host.OpenedUrls.Last();
+		}
+		Assert.InRange(shown, 70, 130);
+		Assert.Equal(3, urls.Count);
+		Assert.All(urls.Values, url => Assert.StartsWith("market://", url));
+		Assert.Equal(3, urls.Values.Distinct().Count());
+		// × closes a shown ad and opens nothing.
+		int opened = Host.OpenedUrls.Count;
+		do { ad.SetActive(true); Play.Click("HouseAd", "Pop", true); } while (!ad.activeSelf);
 		Play.Click("HouseAd", "ClickBatu");
 		Assert.False(ad.activeSelf);
-		Assert.Single(Host.OpenedUrls);
+		Assert.Equal(opened, Host.OpenedUrls.Count);
 		Play.NoErrors();
 	}
 
+	// The score sent with a name from the results is the world ranking's first row on the title.
 	[Fact]
-	public void SendingTheScoreStoresTheNameOnTheServerAndLobi() {
+	public void SentScoreShowsInTheWorldRanking() {
 		Run.Results();
 		Play.Click("SendScore", "StartSendScore");
 		Assert.Equal("10点", Play.Get<TextMesh>("SendScoreTotal").text);
@@ -404,47 +419,34 @@ public class GameJobsTests {
 		Assert.Equal(10, NakamapUnity.SentRankings.Single().score);
 		Assert.False(Host.Find("SendScoreSendBt").activeSelf);
 		Assert.Equal("Taro", PlayerPrefs.GetString("SaveName"));
-		Play.NoErrors();
-	}
-
-	[Fact]
-	public void GameTextsFollowTheLanguageWithShadowsAndEffectsRemoveThemselves() {
-		Player p = Run.Load(0, true);
+		Play.Click("Result", "OnClickTitle");
+		Run.Until(() => Host.Find("TitleBase") != null, 100);
+		Host.Frame();
+		Play.Get<TitleBase>("TitleBase").SceneState = TitleBase.SCENE_WORLD_RANKING;
 		Host.Frames(30);
-		Assert.Equal("Touch to skip.", Play.Get<TextMesh>("TouchNext").text);
-		Play.Click("Pause", "OnClickPause");
-		Host.Frame();
-		Assert.Equal("PAUSE", Play.Get<TextMesh>("PauseText").text);
-		Assert.Same(Scenes.EnglishFont, Play.Get<TextMesh>("PauseText").font);
-		Play.Click("Pause", "OnClickPause");
-		Assert.Equal("CHALK", Play.Get<TextMesh>("ChalkGaugeText").text);
-		Assert.Equal("gameover_en", Play.Get<tk2dSprite>("GameOver").CurrentSpriteName);
-		Assert.StartsWith("FPS:", Play.Get<tk2dTextMesh>("FPS").text);
-		TextMesh distance = Play.Get<TextMesh>("Distance");
-		TextMesh shadow = distance.transform.Find("ShadowText").GetComponent<TextMesh>();
-		Assert.Equal(distance.text, shadow.text);
-		// The cut-in's flash and a pickup label go away by themselves.
-		Play.Click("Comic", "ComicEnd");
-		Run.Until(() => Named("TransEffect(Clone)").Length == 1, 200);
-		Run.Until(() => Named("TransEffect(Clone)").Length == 0, 80);
-		Run.Put("Chalk", p);
-		Host.Frame();
-		Assert.Single(Named("ItemGet(Clone)"));
-		Host.Frames(150);
-		Assert.Empty(Named("ItemGet(Clone)"));
-		Assert.Equal(distance.text, shadow.text);
+		WorldRankData row = Play.Get<WorldRanking>("WorldRankingView").rank_data_list[0];
+		Assert.Equal("1st 　Taro 10pt", row.num_text.text + " " + row.name_text.text + " " + row.score_text.text);
 		Play.NoErrors();
 	}
 
+	// A game's total of 10000 opens white-board mode: its button on the title turns it on, and the game's
+	// texts, chalk, guard and blocks take its colours.
 	[Fact]
-	public void WhiteBoardModeRecoloursTheGame() {
+	public void WhiteBoardModeOpensAtTenThousandAndRecoloursTheGame() {
 		try {
-			Player p = Run.FromTitle(() => {
-				PlayerPrefs.SetInt("WhiteModePop", 1);
-				Host.LoadLevel("Title");
-				Assert.True(Host.Find("WhiteModeBt").activeSelf);
-				Play.Click("WhiteModeBt", "ClickWhiteMode");
-			});
+			Player p = Run.FromTitle(() => Assert.False(Host.Find("WhiteModeBt").activeSelf));
+			p.score.AddScore(10000);
+			Run.Die(p);
+			Play.Click("Result", "OnClickTitle");
+			Run.Until(() => Host.Find("TitleBase") != null, 100);
+			Host.Frame();
+			Assert.True(Host.Find("WhiteModeBt").activeSelf);
+			Play.Click("WhiteModeBt", "ClickWhiteMode");
+			Assert.True(Define.DEFINE_WHITE_MODE_FLG);
+			Play.Click("Fade", "StartFade", "Game");
+			Run.Until(() => Host.Find("Player") != null, 200);
+			Host.Frame();
+			p = Play.Get<Player>("Player");
 			Assert.Equal("マーカー", Play.Get<TextMesh>("ChalkGaugeText").text);
 			Assert.Equal(Color.black, Play.Get<TextMesh>("Distance").renderer.material.color);
 			Run.Start(p);

@@ -412,25 +412,30 @@ public class GameRulesTests {
 	}
 
 	[Fact]
-	public void HouseAdShowsOneTimeInThreeWithEveryAd() {
-		Run.Results();
-		GameObject ad = Host.Find("HouseAd");
-		Play.Click("HouseAd", "ClickBatu");
-		Play.Click("HouseAd", "ClickAd");
-		Assert.Empty(Host.OpenedUrls);
-		int shown = 0;
-		var seen = new System.Collections.Generic.HashSet<string>();
-		// Each results screen shows the ad's object and asks it to pop.
-		for (int i = 0; i < 300; i++) {
-			ad.SetActive(true);
-			Play.Click("HouseAd", "Pop", true);
-			if (!ad.activeSelf) continue;
-			shown++;
-			seen.Add(ad.GetComponent<tk2dSprite>().CurrentSpriteName);
-			Play.Click("HouseAd", "ClickBatu");
-		}
-		Assert.InRange(shown, 70, 130);
-		Assert.Equal(3, seen.Count);
+	public void GameTextsFollowTheLanguageWithShadowsAndEffectsRemoveThemselves() {
+		Player p = Run.Load(0, true);
+		Host.Frames(30);
+		Assert.Equal("Touch to skip.", Play.Get<TextMesh>("TouchNext").text);
+		Play.Click("Pause", "OnClickPause");
+		Host.Frame();
+		Assert.Equal("PAUSE", Play.Get<TextMesh>("PauseText").text);
+		Assert.Same(Scenes.EnglishFont, Play.Get<TextMesh>("PauseText").font);
+		Play.Click("Pause", "OnClickPause");
+		Assert.Equal("CHALK", Play.Get<TextMesh>("ChalkGaugeText").text);
+		Assert.Equal("gameover_en", Play.Get<tk2dSprite>("GameOver").CurrentSpriteName);
+		TextMesh distance = Play.Get<TextMesh>("Distance");
+		TextMesh shadow = distance.transform.Find("ShadowText").GetComponent<TextMesh>();
+		Assert.Equal(distance.text, shadow.text);
+		// The cut-in's flash and a pickup label go away by themselves.
+		Play.Click("Comic", "ComicEnd");
+		Run.Until(() => Run.Named("TransEffect(Clone)").Length == 1, 200);
+		Run.Until(() => Run.Named("TransEffect(Clone)").Length == 0, 80);
+		Run.Put("Chalk", p);
+		Host.Frame();
+		Assert.Single(Run.Named("ItemGet(Clone)"));
+		Host.Frames(150);
+		Assert.Empty(Run.Named("ItemGet(Clone)"));
+		Assert.Equal(distance.text, shadow.text);
 		Play.NoErrors();
 	}
 }

@@ -34,6 +34,14 @@ public static class Play {
 		return go.GetComponent<T>();
 	}
 
+	// The clip a looping audio source plays (the BGM), or null when none plays.
+	public static string Bgm {
+		get {
+			AudioSource bgm = Host.SceneObjects.SelectMany(g => g.GetComponents<AudioSource>()).FirstOrDefault(a => a.isPlaying && a.loop);
+			return bgm == null ? null : bgm.clip.name;
+		}
+	}
+
 	public static void NoErrors() {
 		Assert.True(Host.Errors.Count == 0, "engine errors:\n" + string.Join("\n", Host.Errors.Take(10)));
 	}

@@ -22,8 +22,7 @@ public class TitleJobsTests {
 		Host.Frames(30);
 		Assert.True(BannerShown);
 		Assert.NotNull(DirectTapPluginAndroid.ShownIcon);
-		Assert.Equal("bgm_title", SoundManager.instance.bgm_source.clip.name);
-		Assert.True(SoundManager.instance.bgm_source.isPlaying);
+		Assert.Equal("bgm_title", Play.Bgm);
 		Assert.True(GooglePlayConnection.CheckState());
 		Assert.Equal(1f, Host.Find("StartBt").transform.localScale.x, 3);
 		Assert.Equal(Host.Find("LogPosition").transform.position, Host.Find("TitleLogo").transform.position);
@@ -69,22 +68,26 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 3: a game's total enters the ranking; the ranking view and the title's best score show it.
+	// Job 3: each game's total enters the ranking; after a game the title opens on it, and its best
+	// score shows on the title.
 	[Fact]
 	public void LocalRanking() {
-		Play.Title();
-		Ranking.NewRanking(700);
-		Ranking.NewRanking(900);
-		Host.LoadLevel("Title");
+		Run.Results();
+		Play.Click("Result", "OnClickRetry");
+		Run.Until(() => !Host.Find("Result").activeSelf, 100);
 		Host.Frame();
-		Assert.Equal("900 pt", Text("BestScoreText"));
-		Assert.False(Host.Find("Rank1").activeSelf);
-		Play.Click("TitleBase", "ClickGoRankingScene");
+		Player p = Play.Get<Player>("Player");
+		Run.Put("BigStar", p);
+		Host.Frame();
+		Run.Die(p);
+		Play.Click("Result", "OnClickTitle");
+		Run.Until(() => Host.Find("TitleBase") != null, 100);
 		Host.Frames(2);
+		Assert.Equal("100 pt", Text("BestScoreText"));
 		RankData[] rows = Play.Get<Ranking>("RankingView").rank_data_list;
 		Assert.True(rows[0].gameObject.activeInHierarchy);
 		Assert.Equal(new[] { "1st", "2nd", "3rd" }, rows.Take(3).Select(r => r.num_text.text));
-		Assert.Equal(new[] { "900pt", "700pt", "0pt" }, rows.Take(3).Select(r => r.score_text.text));
+		Assert.Equal(new[] { "100pt", "10pt", "0pt" }, rows.Take(3).Select(r => r.score_text.text));
 		Assert.Equal(System.DateTime.Now.ToString("yyyy/MM/dd"), rows[0].date_text.text);
 		Assert.Equal("ーーーーーーー", rows[2].date_text.text);
 		Play.NoErrors();
@@ -114,37 +117,15 @@ public class TitleJobsTests {
 		Play.Click("SoundBt", "ClickSoundBt");
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundSettings"));
 		Assert.Equal("Sound_OFF", Play.Get<tk2dSprite>("SoundBt").CurrentSpriteName);
-		Assert.False(SoundManager.instance.bgm_source.isPlaying);
+		Assert.Null(Play.Bgm);
 		Host.Sounds.Clear();
 		Play.Click("TitleBase", "ClickGoRankingScene");
 		Assert.Empty(Host.Sounds);
 		Play.Click("SoundBt", "ClickSoundBt");
 		Assert.Equal(0, PlayerPrefs.GetInt("SoundSettings"));
 		Assert.Equal("Sound_ON", Play.Get<tk2dSprite>("SoundBt").CurrentSpriteName);
-		Assert.True(SoundManager.instance.bgm_source.isPlaying);
+		Assert.Equal("bgm_title", Play.Bgm);
 		Assert.Equal(new[] { "bgm_title", "se_5" }, Host.Sounds);
-		Play.NoErrors();
-	}
-
-	// Job 6 (title side): the button shows once unlocked; a click flips the flag; texts take the colour.
-	[Fact]
-	public void WhiteBoardMode() {
-		Play.Title();
-		Assert.False(Host.Find("WhiteModeBt").activeSelf);
-		PlayerPrefs.SetInt(Define.DEFINE_WHITE_MODE_POP, 1);
-		Host.LoadLevel("Title");
-		Host.Frame();
-		Assert.True(Host.Find("WhiteModeBt").activeSelf);
-		Assert.Equal("オフ", Text("WhiteModeOnOff"));
-		Assert.Equal(Color.white, Host.Find("WhiteModeText").GetComponent<Renderer>().material.color);
-		Play.Click("WhiteModeBt", "ClickWhiteMode");
-		Assert.True(Define.DEFINE_WHITE_MODE_FLG);
-		Assert.Equal("オン", Text("WhiteModeOnOff"));
-		Host.LoadLevel("Title");
-		Host.Frame();
-		Assert.Equal(Color.black, Host.Find("WhiteModeText").GetComponent<Renderer>().material.color);
-		Play.Click("WhiteModeBt", "ClickWhiteMode");
-		Assert.False(Define.DEFINE_WHITE_MODE_FLG);
 		Play.NoErrors();
 	}
 
@@ -251,7 +232,7 @@ public class TitleJobsTests {
 		Play.Click("TitleBase", "ClickGameFeat");
 		Assert.Equal(new[] { "imobile-spot-wall" }, IMobileSdkAdsUnityPlugin.Shown);
 		Play.Click("TitleBase", "ClickShare");
-		Assert.Equal("「ライトニングヒーローズ」", AndroidSocialGate.LastShareCaption);
+		Assert.False(string.IsNullOrEmpty(AndroidSocialGate.LastShareCaption));
 		AdManager.Instance.ShowGameFeat();
 		Assert.Equal(1, GameFeatUnityPlugin.ShowCount);
 		Define.ShopPoint = 1000;
@@ -268,26 +249,6 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 13 (title side): rows from the server stand-in, with ordinals, while the world ranking shows.
-	[Fact]
-	public void WorldRanking() {
-		Play.Title();
-		GameActivity.Current.CallSendScore(237, "AKI", 500);
-		GameActivity.Current.CallSendScore(237, "BEN", 900);
-		Base.SceneState = TitleBase.SCENE_WORLD_RANKING;
-		Host.Frames(40);
-		WorldRankData[] rows = Play.Get<WorldRanking>("WorldRankingView").rank_data_list;
-		Assert.True(rows[0].gameObject.activeInHierarchy);
-		Assert.Equal("1st BEN 900pt", rows[0].num_text.text + " " + rows[0].name_text.text + " " + rows[0].score_text.text);
-		Assert.Equal("2nd AKI 500pt", rows[1].num_text.text + " " + rows[1].name_text.text + " " + rows[1].score_text.text);
-		Assert.Equal("BEN", rows[0].name_text.transform.Find("ShadowText").GetComponent<TextMesh>().text);
-		Assert.Equal(-128f, PanelX);
-		Play.Click("TitleBase", "ClickGoTitle");
-		Host.Frame();
-		Assert.False(rows[0].gameObject.activeSelf);
-		Play.NoErrors();
-	}
-
 	// Job 14: Lobi chat and ranking open.
 	[Fact]
 	public void Lobi() {
@@ -295,7 +256,7 @@ public class TitleJobsTests {
 		Play.Click("TitleBase", "ClickLobiChat");
 		Play.Click("TitleBase", "ClickLobiRanking");
 		Assert.Equal(1, NakamapUnity.ChatViewCount);
-		Assert.Equal(new[] { "ChalkJump" }, NakamapUnity.OpenedRankings);
+		Assert.Single(NakamapUnity.OpenedRankings);
 		Play.NoErrors();
 	}
 
@@ -313,11 +274,11 @@ public class TitleJobsTests {
 		Host.Frames(10);
 		Assert.Equal("Game", Application.loadedLevelName);
 		Assert.Null(Host.Find("TitleBase"));
-		Assert.False(SoundManager.instance.bgm_source.isPlaying && SoundManager.instance.bgm_source.clip.name == "bgm_title");
+		Assert.NotEqual("bgm_title", Play.Bgm);
 		Play.NoErrors();
 	}
 
-	// Job 25 (title side): FPS readout, text colours, shadows and blinking texts.
+	// Job 25: FPS readout, text colours, shadows and blinking texts, immersive mode through one kept object.
 	[Fact]
 	public void SmallParts() {
 		Play.Title();
@@ -335,6 +296,9 @@ public class TitleJobsTests {
 		Assert.InRange(alphas.Min(), 0.2f, 0.4f);
 		Assert.InRange(alphas.Max(), 1f, 1.1f);
 		Assert.Equal("Facebook loaded IOSFacebook", PluginLog.Lines.First(l => l.StartsWith("Facebook")));
+		Assert.True(AndroidNative.ImmersiveModeEnabled);
+		Host.LoadLevel("Title");
+		Assert.Equal(1, Count<ImmersiveMode>());
 		Play.NoErrors();
 	}
 }

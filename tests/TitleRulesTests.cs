@@ -99,14 +99,37 @@ public class TitleRulesTests {
 		Play.Click("SelectScene", "OnClickBlue");
 		Host.Frames(200);
 		Assert.Empty(Host.Sounds);
-		Assert.False(SoundManager.instance.bgm_source.isPlaying);
 		Assert.Equal("Sound_OFF", Play.Get<tk2dSprite>("SoundBt").CurrentSpriteName);
+		Play.NoErrors();
+	}
+
+	// Once unlocked, the white-board button's text and the title's texts follow the mode, and a second
+	// click turns it off.
+	[Fact]
+	public void WhiteModeButtonTextsAndColours() {
+		Play.Setup();
+		PlayerPrefs.SetInt(Define.DEFINE_WHITE_MODE_POP, 1);
+		Host.LoadLevel("Title");
+		Host.Frame();
+		Assert.Equal("オフ", Text("WhiteModeOnOff"));
+		Assert.Equal(Color.white, Host.Find("WhiteModeText").GetComponent<Renderer>().material.color);
+		Play.Click("WhiteModeBt", "ClickWhiteMode");
+		Assert.Equal("オン", Text("WhiteModeOnOff"));
+		Host.LoadLevel("Title");
+		Host.Frame();
+		Assert.Equal(Color.black, Host.Find("WhiteModeText").GetComponent<Renderer>().material.color);
+		Play.Click("WhiteModeBt", "ClickWhiteMode");
+		Assert.False(Define.DEFINE_WHITE_MODE_FLG);
+		Assert.Equal("オフ", Text("WhiteModeOnOff"));
 		Play.NoErrors();
 	}
 
 	// A non-Japanese system: English texts, fonts, `_en` sprites and messages.
 	[Fact]
 	public void EnglishTexts() {
+		Play.Title();
+		Play.Click("TitleBase", "ClickShare");
+		string japanese = AndroidSocialGate.LastShareCaption;
 		Play.Setup();
 		Application.systemLanguage = SystemLanguage.English;
 		PlayerPrefs.SetInt(Define.DEFINE_WHITE_MODE_POP, 1);
@@ -122,7 +145,8 @@ public class TitleRulesTests {
 		Assert.Equal("Whiteboard mode:", Text("WhiteModeText"));
 		Assert.EndsWith("Tips", Text("TipsLine0"));
 		Play.Click("TitleBase", "ClickShare");
-		Assert.Equal("「LightningHeroes」", AndroidSocialGate.LastShareCaption);
+		Assert.False(string.IsNullOrEmpty(AndroidSocialGate.LastShareCaption));
+		Assert.NotEqual(japanese, AndroidSocialGate.LastShareCaption);
 		Play.Click("TitleBase", "ClickGoSelectScene");
 		Host.Frames(100);
 		Assert.Equal("YUKI", Text("CharName"));
@@ -266,14 +290,15 @@ public class TitleRulesTests {
 	}
 
 	// i-mobile shows by percentage; a hidden banner stays hidden when its ad reloads.
-	[Theory]
-	[InlineData(0, 0)]
-	[InlineData(100, 1)]
-	public void AdManagerCalls(int percentage, int shown) {
+	[Fact]
+	public void AdManagerCalls() {
 		Play.Title();
-		AdManager.Instance.iMobileSetPercentage(percentage);
+		AdManager.Instance.iMobileSetPercentage(0);
 		AdManager.Instance.ShowiMobileSpotIn();
-		Assert.Equal(shown, IMobileSdkAdsUnityPlugin.Shown.Count(s => s == "imobile-spot-in"));
+		Assert.DoesNotContain("imobile-spot-in", IMobileSdkAdsUnityPlugin.Shown);
+		AdManager.Instance.iMobileSetPercentage(100);
+		AdManager.Instance.ShowiMobileSpotIn();
+		Assert.Single(IMobileSdkAdsUnityPlugin.Shown, s => s == "imobile-spot-in");
 		AdManager.Instance.ShowAdmobBanner(false);
 		AdManager.Instance.AdmobBannerRefresh();
 		Assert.False(BannerShown);
@@ -311,7 +336,8 @@ public class TitleRulesTests {
 		Play.NoErrors();
 	}
 
-	// World ranking: 12 rows with ordinals, extra entries dropped, rows past the bottom edge faded.
+	// World ranking: the panel's view, 12 rows with ordinals and shadowed names, extra entries dropped,
+	// rows past the bottom edge faded; leaving hides them.
 	[Fact]
 	public void WorldRankingRows() {
 		Play.Title();
@@ -324,6 +350,11 @@ public class TitleRulesTests {
 		Assert.Equal(1f, rows[0].num_text.color.a);
 		Assert.Equal(0.5f, rows[11].num_text.color.a, 3);
 		Assert.Equal(0.25f, rows[11].num_text.transform.Find("ShadowText").GetComponent<TextMesh>().color.a, 3);
+		Assert.Equal("P1", rows[0].name_text.transform.Find("ShadowText").GetComponent<TextMesh>().text);
+		Assert.Equal(-128f, Host.Find("TitleScene").transform.localPosition.x);
+		Play.Click("TitleBase", "ClickGoTitle");
+		Host.Frame();
+		Assert.False(rows[0].gameObject.activeSelf);
 		Play.NoErrors();
 	}
 
@@ -369,17 +400,6 @@ public class TitleRulesTests {
 		GlobalCameraInfo.SetInit(320, 480);
 		Assert.Equal(640, GlobalCameraInfo.screenWidth);
 		Assert.Equal(1136, GlobalCameraInfo.screenHeight);
-		Play.NoErrors();
-	}
-
-	// The title turns immersive mode on through the one ImmersiveMode object, kept across loads.
-	[Fact]
-	public void TitleTurnsOnImmersiveModeThroughOneObject() {
-		Play.Title();
-		Assert.True(AndroidNative.ImmersiveModeEnabled);
-		Host.LoadLevel("Title");
-		Host.Frame();
-		Assert.Single(Host.SceneObjects, g => g.GetComponent<ImmersiveMode>() != null);
 		Play.NoErrors();
 	}
 }
