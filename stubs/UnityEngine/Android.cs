@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public static int AttachCurrentThread() { return 0; }
 	}
 
-	public class AndroidJavaObject : IDisposable {
+	public class AndroidJavaObject {
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
 		static Dictionary<string, Type> registry;
 		static Dictionary<Type, object> statics = new Dictionary<Type, object>();
@@ -75,7 +75,6 @@ namespace UnityEngine {
 		public T Call<T>(string methodName, params object[] args) { return Return<T>(Invoke(target, methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Invoke(StaticInstance(type), methodName, args); }
 		public T GetStatic<T>(string fieldName) { return Return<T>(GetMember(StaticInstance(type), fieldName)); }
-		public void Dispose() { }
 
 		object Invoke(object on, string name, object[] args) {
 			if (type == null) return null;

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 
 namespace UnityEngine {
 	// One frame is one fixed step: fixedDeltaTime (0.02 s) scaled by timeScale.
@@ -13,14 +12,12 @@ namespace UnityEngine {
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime { get; private set; } = 0.02f;
 		public static float realtimeSinceStartup { get { return (float)real; } }
-		public static int frameCount { get; private set; }
 		public static float timeScale {
 			get { return scale; }
 			set { if (value < 0) Debug.LogError("Time.timeScale is out of range. Needs to be between 0 and 100."); else scale = value; }
 		}
-		internal static void Reset() { now = real = 0; scale = 1; fixedDeltaTime = 0.02f; deltaTime = 0.02f; frameCount = 0; }
+		internal static void Reset() { now = real = 0; scale = 1; fixedDeltaTime = 0.02f; deltaTime = 0.02f; }
 		internal static void BeginFrame() {
-			frameCount++;
 			deltaTime = fixedDeltaTime * scale;
 			now += deltaTime;
 			real += fixedDeltaTime;
@@ -28,7 +25,7 @@ namespace UnityEngine {
 	}
 
 	public enum KeyCode {
-		Escape = 27, Space = 32, Mouse0 = 323
+		Escape = 27, Space = 32
 	}
 
 	// Mouse button 0 is the touch. Host events are queued and applied one per frame, at its start.
@@ -43,8 +40,8 @@ namespace UnityEngine {
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key) || key == KeyCode.Mouse0 && held; }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key) || key == KeyCode.Mouse0 && up; }
+		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static string inputString { get { return typed; } }
 
 		internal static void Reset() {
@@ -65,16 +62,11 @@ namespace UnityEngine {
 		internal static void Type(string text) { events.Enqueue(() => { typed = text; }); }
 	}
 
-	// In memory; when Host.PrefsFile is set, loaded from it and written back on every change.
+	// In memory only.
 	public static class PlayerPrefs {
 		static Dictionary<string, object> values = new Dictionary<string, object>();
-		static string file;
 
-		internal static string File {
-			get { return file; }
-			set { file = value; values.Clear(); if (file != null && System.IO.File.Exists(file)) Load(); }
-		}
-		internal static void Clear() { values.Clear(); file = null; }
+		internal static void Clear() { values.Clear(); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
@@ -82,35 +74,16 @@ namespace UnityEngine {
 		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
-		public static void SetInt(string key, int value) { values[key] = value; Save(); }
-		public static void SetFloat(string key, float value) { values[key] = value; Save(); }
-		public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); Save(); }
-
-		// One line per key: type, key, value (escaped).
-		public static void Save() {
-			if (file == null) return;
-			System.IO.File.WriteAllLines(file, values.Select(p => (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t"
-				+ Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(p.Value, System.Globalization.CultureInfo.InvariantCulture))));
-		}
-		static void Load() {
-			foreach (string line in System.IO.File.ReadAllLines(file)) {
-				string[] p = line.Split('\t');
-				if (p.Length != 3) continue;
-				string key = Uri.UnescapeDataString(p[1]), value = Uri.UnescapeDataString(p[2]);
-				if (p[0] == "i") values[key] = int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-				else if (p[0] == "f") values[key] = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-				else values[key] = value;
-			}
-		}
+		public static void SetInt(string key, int value) { values[key] = value; }
+		public static void SetFloat(string key, float value) { values[key] = value; }
+		public static void SetString(string key, string value) { values[key] = value ?? ""; }
 	}
 
 	public enum SystemLanguage {
 		English, Japanese
 	}
 
-	public class AsyncOperation : YieldInstruction { }
+	public class AsyncOperation { }
 
 	public static class Application {
 		public static SystemLanguage systemLanguage = SystemLanguage.Japanese;
@@ -138,8 +111,7 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width { get; private set; } = 640;
-		public static int height { get; private set; } = 1136;
-		public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+		public static int width { get; } = 640;
+		public static int height { get; } = 1136;
 	}
 }

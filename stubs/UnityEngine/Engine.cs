@@ -28,7 +28,7 @@ namespace UnityEngine {
 		}
 
 		// ---- reflection and calls ----
-		sealed class Callbacks { public MethodInfo Awake, Start, Update, FixedUpdate, LateUpdate, OnGUI, OnEnable, OnDisable, OnDestroy; }
+		sealed class Callbacks { public MethodInfo Awake, Start, Update, FixedUpdate, OnGUI; }
 		static Dictionary<Type, Callbacks> callbacks = new Dictionary<Type, Callbacks>();
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
@@ -38,8 +38,7 @@ namespace UnityEngine {
 			if (!callbacks.TryGetValue(t, out c)) {
 				callbacks[t] = c = new Callbacks {
 					Awake = FindMethod(t, "Awake", false), Start = FindMethod(t, "Start", false), Update = FindMethod(t, "Update", false),
-					FixedUpdate = FindMethod(t, "FixedUpdate", false), LateUpdate = FindMethod(t, "LateUpdate", false), OnGUI = FindMethod(t, "OnGUI", false),
-					OnEnable = FindMethod(t, "OnEnable", false), OnDisable = FindMethod(t, "OnDisable", false), OnDestroy = FindMethod(t, "OnDestroy", false)
+					FixedUpdate = FindMethod(t, "FixedUpdate", false), OnGUI = FindMethod(t, "OnGUI", false)
 				};
 				foreach (FieldInfo f in typeof(Callbacks).GetFields()) {
 					MethodInfo m = (MethodInfo)f.GetValue(c);
@@ -107,7 +106,7 @@ namespace UnityEngine {
 			return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
-		// ---- activation: Awake on first activation, OnEnable/OnDisable on changes ----
+		// ---- activation: Awake on first activation; coroutines stop when the object goes inactive ----
 		internal static void Refresh(GameObject go, bool allowAwake, bool recurse = true) {
 			if (go.prefab || go.destroyed) return;
 			foreach (Component c in go.components.ToArray()) {
@@ -121,14 +120,7 @@ namespace UnityEngine {
 					else c.EngineAwake();
 					active = go.activeInHierarchy;
 				}
-				if (mb != null && mb.awoken && !mb.destroyed) {
-					if (!active) StopCoroutines(mb, co => true);
-					bool live = active && mb.enabled;
-					if (live != mb.live) {
-						mb.live = live;
-						Call(mb, live ? Of(mb).OnEnable : Of(mb).OnDisable, null);
-					}
-				}
+				if (mb != null && mb.awoken && !mb.destroyed && !active) StopCoroutines(mb);
 			}
 			if (recurse) foreach (Transform t in go.transform.children.ToArray()) Refresh(t.gameObject, allowAwake);
 		}
@@ -161,7 +153,6 @@ namespace UnityEngine {
 				}
 				StepCoroutines();
 				Phase(all, c => c.Update);
-				Phase(all, c => c.LateUpdate);
 				Phase(all, c => c.OnGUI);
 				foreach (GameObject go in scene.ToArray())
 					if (!go.destroyed && go.activeInHierarchy) foreach (Component c in go.components.ToArray()) if (!(c is MonoBehaviour) && !c.destroyed) c.EngineTick();
@@ -206,24 +197,15 @@ namespace UnityEngine {
 				Debug.LogError("Can't destroy Transform component of '" + obj.name + "'. If you want to destroy the game object, please call 'Destroy' on the game object instead.");
 			} else if (obj is Component) {
 				Component c = (Component)obj;
-				KillComponent(c);
+				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			} else obj.destroyed = true;
 		}
 
 		static void Kill(GameObject go) {
 			foreach (Transform t in go.transform.children.ToArray()) Kill(t.gameObject);
-			foreach (Component c in go.components.ToArray()) KillComponent(c);
+			foreach (Component c in go.components) c.destroyed = true;
 			go.destroyed = true;
-		}
-
-		static void KillComponent(Component c) {
-			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb != null) {
-				if (mb.live) { mb.live = false; Call(mb, Of(mb).OnDisable, null); }
-				if (mb.awoken) Call(mb, Of(mb).OnDestroy, null);
-			}
-			c.destroyed = true;
 		}
 
 		// ---- levels ----
@@ -270,8 +252,8 @@ namespace UnityEngine {
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which) {
-			foreach (Coroutine c in coroutines) if (c.owner == (object)owner && which(c)) c.done = true;
+		internal static void StopCoroutines(MonoBehaviour owner) {
+			foreach (Coroutine c in coroutines) if (c.owner == (object)owner) c.done = true;
 		}
 
 		static void Advance(Coroutine c) {
@@ -346,7 +328,7 @@ namespace UnityEngine {
 			Transform st = src.transform, tt = new Transform();
 			tt.localPos = st.localPos; tt.localRot = st.localRot; tt.localScl = st.localScl;
 			GameObject go = new GameObject(src.name, src.activeSelf, tt);
-			go.tag = src.tag; go.layer = src.layer;
+			go.tag = src.tag;
 			made.Add(go);
 			map[src] = go; map[st] = tt;
 			foreach (Component c in src.components) {

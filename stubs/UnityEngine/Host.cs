@@ -14,11 +14,9 @@ namespace UnityEngine {
 		public static List<string> Errors = new List<string>();
 		public static List<Exception> Exceptions = new List<Exception>();
 		public static List<string> OpenedUrls = new List<string>();
-		// Names of the clips played (AudioSource.Play / PlayOneShot while not muted), in order.
+		// Names of the clips played (AudioSource.Play / PlayOneShot on an enabled source), in order.
 		public static List<string> Sounds = new List<string>();
 		public static bool Quiet;
-
-		public static string PrefsFile { get { return PlayerPrefs.File; } set { PlayerPrefs.File = value; } }
 
 		public static void Reset() {
 			Engine.Clear();
@@ -26,7 +24,6 @@ namespace UnityEngine {
 			PlayerPrefs.Clear();
 			Input.Reset();
 			Time.Reset();
-			Screen.SetResolution(640, 1136, true);
 			Physics.gravity = new Vector3(0, -9.81f, 0);
 			Application.Reset();
 			GUI.Reset();

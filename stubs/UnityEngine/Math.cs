@@ -6,15 +6,8 @@ namespace UnityEngine {
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public float sqrMagnitude { get { return x * x + y * y; } }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3 {
@@ -55,7 +48,6 @@ namespace UnityEngine {
 		public float x, y, z, w;
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
 	public struct Quaternion {
@@ -89,7 +81,6 @@ namespace UnityEngine {
 				else { ey = Math.Atan2(-r20, r00); ez = 0; }
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 		static float Wrap(double rad) {
 			float d = (float)(rad * Mathf.Rad2Deg) % 360f;
@@ -111,14 +102,6 @@ namespace UnityEngine {
 			Vector3 t = Vector3.Cross(u, v) * 2f;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-		public static bool operator ==(Quaternion a, Quaternion b) {
-			a = a.Sane(); b = b.Sane();
-			return Math.Abs(a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) > 0.999999f;
-		}
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Quaternion && this == (Quaternion)o; }
-		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode() ^ w.GetHashCode(); }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 
 	public struct Color {
@@ -137,24 +120,14 @@ namespace UnityEngine {
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
+	// Nothing reads a rect's numbers (nothing is drawn, clipping is not shown), so none are kept.
 	public struct Rect {
-		public float x, y, width, height;
-		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public override string ToString() { return string.Format("(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
+		public Rect(float x, float y, float width, float height) { }
 	}
 
+	// Nothing is drawn, so the GUI matrix holds nothing.
 	public struct Matrix4x4 {
-		public float m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m33;
-		public static Matrix4x4 identity { get { return TRS(Vector3.zero, Quaternion.identity, Vector3.one); } }
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) {
-			Vector3 cx = q * new Vector3(s.x, 0, 0), cy = q * new Vector3(0, s.y, 0), cz = q * new Vector3(0, 0, s.z);
-			Matrix4x4 m = new Matrix4x4();
-			m.m00 = cx.x; m.m10 = cx.y; m.m20 = cx.z;
-			m.m01 = cy.x; m.m11 = cy.y; m.m21 = cy.z;
-			m.m02 = cz.x; m.m12 = cz.y; m.m22 = cz.z;
-			m.m03 = pos.x; m.m13 = pos.y; m.m23 = pos.z; m.m33 = 1;
-			return m;
-		}
+		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4(); }
 	}
 
 	public static class Mathf {
@@ -176,9 +149,8 @@ namespace UnityEngine {
 	public static class Random {
 		static System.Random rng = new System.Random(0);
 		internal static void Reseed(int seed) { rng = new System.Random(seed); }
-		// int: max exclusive (min when max <= min); float: both ends inclusive.
+		// max exclusive (min when max <= min).
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static Vector2 insideUnitCircle {
 			get { double a = rng.NextDouble() * 2 * Math.PI, r = Math.Sqrt(rng.NextDouble()); return new Vector2((float)(r * Math.Cos(a)), (float)(r * Math.Sin(a))); }
 		}

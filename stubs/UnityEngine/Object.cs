@@ -46,9 +46,7 @@ namespace UnityEngine {
 		internal bool prefab, keepOnLoad;
 		bool selfActive = true;
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) {
 			this.name = name;
 			Transform t = new Transform();
@@ -113,7 +111,6 @@ namespace UnityEngine {
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		// Not delivered to an inactive object (Host.Click does that).
 		public void SendMessage(string methodName, object value, SendMessageOptions options) {
 			Engine.Send(this, methodName, value, options, !activeInHierarchy);
@@ -132,7 +129,6 @@ namespace UnityEngine {
 		internal bool awoken;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -157,27 +153,24 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		internal bool started, live;
+		internal bool started;
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value) {
-			MethodInfo m = Engine.FindMethod(GetType(), methodName, value != null);
+		public Coroutine StartCoroutine(string methodName) {
+			MethodInfo m = Engine.FindMethod(GetType(), methodName, false);
 			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) {
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { value });
+			IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new object[] { null });
 			return Engine.StartCoroutine(this, routine);
 		}
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class Coroutine : YieldInstruction {
+	public sealed class Coroutine {
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal bool done;

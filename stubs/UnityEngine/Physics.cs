@@ -1,14 +1,14 @@
 // Stands in for the Unity engine's physics: Physics.gravity, Rigidbody, Sphere/BoxCollider, collision
-// and trigger messages, Collider.Raycast. Plain: bodies integrate forces and velocity each fixed step,
-// overlaps are tested in 3D (boxes turn about z only), and a solid contact stops a body's sphere from
-// moving into the other collider (no bounciness, no friction).
+// and trigger messages, Collider.Raycast (box colliders only). Plain: bodies integrate forces and
+// velocity each fixed step, overlaps are tested in 3D (boxes turn about z only), and a solid contact
+// stops a body's sphere from moving into the other collider (no bounciness, no friction).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace UnityEngine {
 
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum ForceMode { Force = 0, VelocityChange = 2 }
 
 	[Flags]
 	public enum RigidbodyConstraints {
@@ -25,29 +25,20 @@ namespace UnityEngine {
 			m_Direction = direction.normalized;
 		}
 
-		public Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-		public Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-		public Vector3 GetPoint(float distance) {
-			return m_Origin + m_Direction * distance;
-		}
+		public Vector3 origin { get { return m_Origin; } }
+		public Vector3 direction { get { return m_Direction; } }
 	}
 
+	// The game only asks whether a ray hit, so nothing about the hit is kept.
 	public struct RaycastHit {
-		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-		public Collider collider { get; internal set; }
 	}
 
 	public struct ContactPoint {
-		internal ContactPoint(Vector3 point, Vector3 normal) {
+		internal ContactPoint(Vector3 point) {
 			this.point = point;
-			this.normal = normal;
 		}
 
 		public Vector3 point { get; }
-		public Vector3 normal { get; }
 	}
 
 	public class Collision {
@@ -75,8 +66,6 @@ namespace UnityEngine {
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) {
 			switch (mode) {
 			case ForceMode.Force: pendingAcceleration += force / mass; break;
-			case ForceMode.Acceleration: pendingAcceleration += force; break;
-			case ForceMode.Impulse: pendingVelocityChange += force / mass; break;
 			case ForceMode.VelocityChange: pendingVelocityChange += force; break;
 			}
 		}
@@ -127,7 +116,6 @@ namespace UnityEngine {
 	}
 
 	public abstract class Collider : Component {
-		public bool enabled = true;
 		public bool isTrigger;
 
 		// The nearest Rigidbody on this object or a parent.
@@ -142,32 +130,24 @@ namespace UnityEngine {
 			}
 		}
 
-		// Against this collider alone; a ray that starts inside misses, as in Unity.
+		// Against this collider alone; a ray that starts inside misses, as in Unity. Only a box collider
+		// is hit (the game casts rays only at its cannon button, a box in the scenes).
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
-			if (!enabled || !gameObject.activeInHierarchy)
+			BoxCollider box = this as BoxCollider;
+			if (box == null || !gameObject.activeInHierarchy)
 				return false;
 			float distance;
-			Vector3 normal;
-			if (!RayHit(ray, out distance, out normal) || distance > maxDistance)
-				return false;
-			hitInfo.point = ray.GetPoint(distance);
-			hitInfo.normal = normal;
-			hitInfo.distance = distance;
-			hitInfo.collider = this;
-			return true;
+			return box.RayHit(ray, out distance) && distance <= maxDistance;
 		}
 
-		internal abstract Vector3 Centre();
+		// The collider's centre: the object's position.
+		internal Vector3 Centre() {
+			return transform.position;
+		}
+
 		// The point of this collider's volume nearest to p (p itself when inside).
 		internal abstract Vector3 ClosestPoint(Vector3 p);
-		internal abstract bool RayHit(Ray ray, out float distance, out Vector3 normal);
-
-		// A point given in this object's local space (offset by centre), in world space.
-		protected Vector3 WorldPoint(Vector3 local) {
-			Vector3 s = transform.lossyScale;
-			return transform.position + transform.rotation * new Vector3(local.x * s.x, local.y * s.y, local.z * s.z);
-		}
 
 		internal static bool Overlap(Collider a, Collider b) {
 			if (a is SphereCollider sa && b is SphereCollider sb) {
@@ -192,15 +172,10 @@ namespace UnityEngine {
 
 	public class SphereCollider : Collider {
 		public float radius = 0.5f;
-		public Vector3 center;
 
 		internal float WorldRadius() {
 			Vector3 s = transform.lossyScale;
 			return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
-		}
-
-		internal override Vector3 Centre() {
-			return WorldPoint(center);
 		}
 
 		internal override Vector3 ClosestPoint(Vector3 p) {
@@ -209,30 +184,11 @@ namespace UnityEngine {
 			float r = WorldRadius(), length = d.magnitude;
 			return length <= r ? p : c + d * (r / length);
 		}
-
-		internal override bool RayHit(Ray ray, out float distance, out Vector3 normal) {
-			distance = 0;
-			normal = Vector3.zero;
-			Vector3 c = Centre(), oc = ray.origin - c;
-			float r = WorldRadius();
-			float b = Physics.Dot(oc, ray.direction), cc = Physics.Dot(oc, oc) - r * r;
-			float disc = b * b - cc;
-			if (cc <= 0 || b > 0 || disc < 0)
-				return false;
-			distance = -b - (float)Math.Sqrt(disc);
-			normal = (ray.GetPoint(distance) - c) / r;
-			return true;
-		}
 	}
 
 	// A box turned about z by the transform's z angle (the game is flat; other turns are ignored).
 	public class BoxCollider : Collider {
 		public Vector3 size = new Vector3(1, 1, 1);
-		public Vector3 center;
-
-		internal override Vector3 Centre() {
-			return WorldPoint(center);
-		}
 
 		// Half extents in world units, and the cosine and sine of the z angle.
 		void Frame(out Vector3 half, out float cos, out float sin) {
@@ -273,9 +229,9 @@ namespace UnityEngine {
 			return true;
 		}
 
-		internal override bool RayHit(Ray ray, out float distance, out Vector3 normal) {
+		// The distance along the ray to where it enters the box.
+		internal bool RayHit(Ray ray, out float distance) {
 			distance = 0;
-			normal = Vector3.zero;
 			Vector3 c = Centre(), half, o = ray.origin - c, d = ray.direction;
 			float cos, sin;
 			Frame(out half, out cos, out sin);
@@ -284,30 +240,24 @@ namespace UnityEngine {
 			float[] dir = { d.x * cos + d.y * sin, -d.x * sin + d.y * cos, d.z };
 			float[] h = { half.x, half.y, half.z };
 			float tMin = float.NegativeInfinity, tMax = float.PositiveInfinity;
-			int axis = -1;
-			float side = 0;
 			for (int k = 0; k < 3; k++) {
 				if (Math.Abs(dir[k]) < 1e-9f) {
 					if (Math.Abs(origin[k]) > h[k])
 						return false;
 					continue;
 				}
-				float t1 = (-h[k] - origin[k]) / dir[k], t2 = (h[k] - origin[k]) / dir[k], n = -1;
+				float t1 = (-h[k] - origin[k]) / dir[k], t2 = (h[k] - origin[k]) / dir[k];
 				if (t1 > t2) {
-					float t = t1; t1 = t2; t2 = t; n = 1;
+					float t = t1; t1 = t2; t2 = t;
 				}
-				if (t1 > tMin) {
-					tMin = t1; axis = k; side = n;
-				}
+				tMin = Math.Max(tMin, t1);
 				tMax = Math.Min(tMax, t2);
 				if (tMin > tMax)
 					return false;
 			}
-			if (axis < 0 || tMin < 0)
+			if (tMin < 0)
 				return false;
 			distance = tMin;
-			float nx = axis == 0 ? side : 0, ny = axis == 1 ? side : 0;
-			normal = new Vector3(nx * cos - ny * sin, nx * sin + ny * cos, axis == 2 ? side : 0);
 			return true;
 		}
 	}
@@ -341,8 +291,6 @@ namespace UnityEngine {
 			List<Rigidbody> bodies = new List<Rigidbody>();
 			foreach (GameObject go in objects) {
 				foreach (Collider c in go.GetComponents<Collider>()) {
-					if (!c.enabled)
-						continue;
 					colliders.Add(c);
 					bodies.Add(c.attachedRigidbody);
 				}
@@ -403,10 +351,8 @@ namespace UnityEngine {
 				return;
 			}
 			ContactPoint[] contacts = new ContactPoint[0];
-			if (phase != "Exit") {
-				Vector3 centre = self.Centre(), point = other.ClosestPoint(centre), normal = centre - point;
-				contacts = new[] { new ContactPoint(point, normal.magnitude > 1e-6f ? normal.normalized : Vector3.up) };
-			}
+			if (phase != "Exit")
+				contacts = new[] { new ContactPoint(other.ClosestPoint(self.Centre())) };
 			self.gameObject.SendMessage("OnCollision" + phase, new Collision(other, contacts), SendMessageOptions.DontRequireReceiver);
 		}
 

@@ -1,18 +1,14 @@
 // Stand-in for the Unity engine: Transform (local TRS, parent chain, children).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
-	public enum Space { Self }
-
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Vector3 localPos, localScl = Vector3.one;
 		internal Quaternion localRot = Quaternion.identity;
 		internal Transform parentT;
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
-		public Quaternion localRotation { get { return localRot; } set { localRot = value.Sane(); } }
 		public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 
@@ -24,16 +20,11 @@ namespace UnityEngine {
 			get { return parentT == null ? localRot : parentT.rotation * localRot; }
 			set { localRot = (parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value).Sane(); }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		// Scale of the parent chain, component by component (rotations ignored, as for 2D).
 		public Vector3 lossyScale { get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = FromTo(Vector3.up, value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		static Quaternion FromTo(Vector3 from, Vector3 to) {
-			Vector3 axis = Vector3.Cross(from, to);
-			if (axis.sqrMagnitude < 1e-12f) axis = Vector3.Dot(from, to) >= 0 ? Vector3.forward : Vector3.Cross(from, Vector3.forward).sqrMagnitude > 1e-6f ? Vector3.Cross(from, Vector3.forward) : Vector3.up;
-			return Quaternion.AngleAxis(Vector3.Angle(from, to), axis);
-		}
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 local = localPos + localRot * Vector3.Scale(localScl, p);
@@ -46,33 +37,29 @@ namespace UnityEngine {
 		}
 		static float Div(float a, float b) { return b == 0 ? 0 : a / b; }
 
-		public Transform parent { get { return parentT; } set { SetParent(value, true); } }
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public void SetParent(Transform p, bool worldPositionStays) {
-			if (p == parentT) return;
-			for (Transform t = p; t != null; t = t.parentT) if (t == this) return;
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			if (parentT != null) parentT.children.Remove(this);
-			parentT = p;
-			if (p != null) p.children.Add(this);
-			if (worldPositionStays) {
+		// Setting keeps the world position, rotation and scale.
+		public Transform parent {
+			get { return parentT; }
+			set {
+				if (value == parentT) return;
+				for (Transform t = value; t != null; t = t.parentT) if (t == this) return;
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				if (parentT != null) parentT.children.Remove(this);
+				parentT = value;
+				if (value != null) value.children.Add(this);
 				position = pos;
 				rotation = rot;
-				Vector3 ps = p == null ? Vector3.one : p.lossyScale;
+				Vector3 ps = value == null ? Vector3.one : value.lossyScale;
 				localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+				if (!gameObject.prefab) Engine.Refresh(gameObject, Engine.Running);
 			}
-			if (!gameObject.prefab) Engine.Refresh(gameObject, Engine.Running);
 		}
 
-		public void Translate(Vector3 v, Space relativeTo) { position += relativeTo == Space.Self ? rotation * v : v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(Vector3 euler, Space relativeTo) {
-			Quaternion q = Quaternion.Euler(euler);
-			if (relativeTo == Space.Self) localRot = localRot * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+		// In the object's own axes.
+		public void Translate(float x, float y, float z) { position += rotation * new Vector3(x, y, z); }
+		public void Rotate(float x, float y, float z) { localRot = localRot * Quaternion.Euler(x, y, z); }
 
 		public int GetChildCount() { return children.Count; }
 		public Transform GetChild(int index) { return children[index]; }
@@ -88,6 +75,5 @@ namespace UnityEngine {
 			return t;
 		}
 		public Transform FindChild(string name) { return Find(name); }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 }

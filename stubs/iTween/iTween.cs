@@ -1,21 +1,21 @@
 // Stand-in for iTween (tweening library): a plain stand-in written from the game's calls.
 // MoveTo, MoveFrom, ScaleFrom and ColorTo each add one iTween component to the object. After its delay it
-// takes the current value as the start and eases to the end over "time" seconds (Time.deltaTime in Update),
-// then removes itself; pingPong and loop repeat for ever. Table keys: x, y, z, time, delay, easetype,
-// looptype, islocal, color, includechildren. An axis left out of the table keeps its current value.
+// takes the current value as the start and moves linearly to the end over "time" seconds (Time.deltaTime in
+// Update), then removes itself; pingPong repeats for ever. Table keys: x, y, z, time, delay, looptype, islocal,
+// color, includechildren; easetype is always linear (the only ease the game uses), so it is not read.
+// An axis left out of the table keeps its current value.
 // From tweens put the object at the given value at once and go back to where it was.
 using System;
 using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour {
-	public enum EaseType { linear, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeOutExpo }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { linear }
+	public enum LoopType { none, pingPong }
 
 	public string type;			// "move", "scale" or "color"
 	public float time = 1;
 	public float delay;
-	public EaseType easeType = EaseType.easeOutExpo;
 	public LoopType loopType = LoopType.none;
 	public bool isLocal;
 	Hashtable args;
@@ -56,10 +56,6 @@ public class iTween : MonoBehaviour {
 		if (args.Contains("time")) tween.time = Convert.ToSingle(args["time"]);
 		if (args.Contains("delay")) tween.delay = Convert.ToSingle(args["delay"]);
 		if (args.Contains("islocal")) tween.isLocal = (bool)args["islocal"];
-		if (args.Contains("easetype")) {
-			object e = args["easetype"];
-			tween.easeType = e is EaseType ? (EaseType)e : (EaseType)Enum.Parse(typeof(EaseType), e.ToString(), true);
-		}
 		if (args.Contains("looptype")) {
 			object l = args["looptype"];
 			tween.loopType = l is LoopType ? (LoopType)l : (LoopType)Enum.Parse(typeof(LoopType), l.ToString(), true);
@@ -126,13 +122,12 @@ public class iTween : MonoBehaviour {
 		float p = time > 0 ? (clock - delay) / time : 1;
 		bool done = loopType == LoopType.none && p >= 1 || time <= 0;
 		if (done) p = 1;
-		else if (loopType == LoopType.loop) p -= Mathf.Floor(p);
 		else if (loopType == LoopType.pingPong) {
 			int cycle = (int)Mathf.Floor(p);
 			p -= cycle;
 			if (cycle % 2 == 1) p = 1 - p;
 		}
-		Apply(Ease(p));
+		Apply(p);
 		if (done) Destroy(this);
 	}
 
@@ -140,18 +135,5 @@ public class iTween : MonoBehaviour {
 		if (type == "color") SetColor(new Color(startColor.r + (endColor.r - startColor.r) * e, startColor.g + (endColor.g - startColor.g) * e,
 			startColor.b + (endColor.b - startColor.b) * e, startColor.a + (endColor.a - startColor.a) * e));
 		else SetVector(startVector + (endVector - startVector) * e);
-	}
-
-	float Ease(float t) {
-		switch (easeType) {
-			case EaseType.easeInQuad: return t * t;
-			case EaseType.easeOutQuad: return t * (2 - t);
-			case EaseType.easeInOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-			case EaseType.easeInCubic: return t * t * t;
-			case EaseType.easeOutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
-			case EaseType.easeInOutCubic: return t < 0.5f ? 4 * t * t * t : 1 - 4 * (1 - t) * (1 - t) * (1 - t);
-			case EaseType.easeOutExpo: return t >= 1 ? 1 : 1 - Mathf.Pow(2, -10 * t);
-			default: return t;
-		}
 	}
 }

@@ -8,8 +8,6 @@ using UnityEngine;
 public class tk2dSpriteCollectionData : Object {
 	public List<string> spriteNames = new List<string>();
 
-	public tk2dSpriteCollectionData() {}
-
 	public tk2dSpriteCollectionData(string name, params string[] names) {
 		this.name = name;
 		spriteNames.AddRange(names);

@@ -9,9 +9,6 @@ public class tk2dSpriteAnimationClip {
 	public float fps = 10;
 	public bool loop = true;
 	public List<string> frames = new List<string>();	// sprite names in the sprite's collection
-	public tk2dSpriteCollectionData collection;			// null: the sprite's own collection
-
-	public tk2dSpriteAnimationClip() {}
 
 	public tk2dSpriteAnimationClip(string name, float fps, bool loop, params string[] frames) {
 		this.name = name;
@@ -24,8 +21,6 @@ public class tk2dSpriteAnimationClip {
 // A library of clips, found by name.
 public class tk2dSpriteAnimation : Object {
 	public List<tk2dSpriteAnimationClip> clips = new List<tk2dSpriteAnimationClip>();
-
-	public tk2dSpriteAnimation() {}
 
 	public tk2dSpriteAnimation(string name, params tk2dSpriteAnimationClip[] clips) {
 		this.name = name;
@@ -78,8 +73,7 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		frame = f;
 		tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite>();
 		if (sprite == null) return;
-		if (clip.collection != null) sprite.SetSprite(clip.collection, clip.frames[f]);
-		else sprite.SetSprite(clip.frames[f]);
+		sprite.SetSprite(clip.frames[f]);
 	}
 }
 

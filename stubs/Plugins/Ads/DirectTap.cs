@@ -2,11 +2,8 @@
 // record what was asked; nothing is fetched or paid.
 public static class DirectTapPluginAndroid {
 	public static bool Started;
-	public static string AppCode;
-	public static bool TestMode;
-	// The icons on screen now (null when dismissed), and how often icons were shown.
+	// The icons on screen now (null when dismissed).
 	public static Icon ShownIcon;
-	public static int IconShowCount;
 
 	public class Starter {
 		readonly string appCode;
@@ -23,8 +20,6 @@ public static class DirectTapPluginAndroid {
 
 		public void Start() {
 			Started = true;
-			AppCode = appCode;
-			TestMode = testMode;
 			PluginLog.Add("DirectTap start " + appCode + (testMode ? " (test)" : ""));
 		}
 	}
@@ -46,7 +41,6 @@ public static class DirectTapPluginAndroid {
 				return;
 			}
 			ShownIcon = this;
-			IconShowCount++;
 			PluginLog.Add("DirectTap icons " + Number + " x" + Size + " " + Orientation + " " + Position);
 		}
 
@@ -59,9 +53,7 @@ public static class DirectTapPluginAndroid {
 
 	[UnityEngine.HostReset]
 	static void Reset() {
-		Started = TestMode = false;
-		AppCode = null;
+		Started = false;
 		ShownIcon = null;
-		IconShowCount = 0;
 	}
 }

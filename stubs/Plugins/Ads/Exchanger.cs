@@ -2,16 +2,10 @@
 // only record what was asked.
 public static class ExchangerPluginAndroid {
 	public static bool Started;
-	public static string AppCode;
-	public static int Orientation;
-	public static bool TestMode;
 	public static int FinishScreenCount;
 
 	public static void Start(string appCode, int orientation, bool testMode) {
 		Started = true;
-		AppCode = appCode;
-		Orientation = orientation;
-		TestMode = testMode;
 		PluginLog.Add("Exchanger start " + appCode + (testMode ? " (test)" : ""));
 	}
 
@@ -26,9 +20,7 @@ public static class ExchangerPluginAndroid {
 
 	[UnityEngine.HostReset]
 	static void Reset() {
-		Started = TestMode = false;
-		AppCode = null;
-		Orientation = 0;
+		Started = false;
 		FinishScreenCount = 0;
 	}
 }

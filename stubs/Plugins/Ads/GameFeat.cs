@@ -4,17 +4,14 @@ using UnityEngine;
 
 [JavaClass("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin")]
 public class GameFeatUnityPlugin {
-	public static bool Activated;
 	public static int ShowCount;
 
 	public void activateGF(object activity, bool option1, bool option2, bool option3) {
-		Activated = true;
 		PluginLog.Add("GameFeat activate " + option1 + " " + option2 + " " + option3);
 	}
 
 	[HostReset]
 	static void Reset() {
-		Activated = false;
 		ShowCount = 0;
 	}
 }

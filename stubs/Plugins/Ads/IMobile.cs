@@ -1,12 +1,11 @@
 // Stand-in for the i-mobile ad SDK's Unity plugin (not vendor code): spots are registered and started in
-// memory; show records the spot when it was registered and started.
+// memory; show records the spot when it was registered and started. Nothing is reported to the observer.
 using System.Collections.Generic;
 
 public static class IMobileSdkAdsUnityPlugin {
 	// spot id -> "publisherId/mediaId"
 	public static readonly Dictionary<string, string> Registered = new Dictionary<string, string>();
 	public static readonly HashSet<string> Started = new HashSet<string>();
-	public static string Observer;
 	// Spot ids shown, in order.
 	public static readonly List<string> Shown = new List<string>();
 
@@ -19,7 +18,6 @@ public static class IMobileSdkAdsUnityPlugin {
 	}
 
 	public static void addObserver(string gameObjectName) {
-		Observer = gameObjectName;
 	}
 
 	public static void show(string spotId) {
@@ -35,7 +33,6 @@ public static class IMobileSdkAdsUnityPlugin {
 	static void Reset() {
 		Registered.Clear();
 		Started.Clear();
-		Observer = null;
 		Shown.Clear();
 	}
 }

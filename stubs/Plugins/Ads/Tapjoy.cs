@@ -6,13 +6,11 @@ public static class TapjoyPlugin {
 	public static event Action<int> getTapPointsSucceeded;
 	public static event Action<int> tapPointsEarned;
 	public static bool Connected;
-	public static string AppId;
 	public static int Balance;
 	public static int OffersShown;
 
 	public static void RequestTapjoyConnect(string appId, string secretKey) {
 		Connected = true;
-		AppId = appId;
 		PluginLog.Add("Tapjoy connect " + appId);
 	}
 
@@ -39,7 +37,6 @@ public static class TapjoyPlugin {
 		getTapPointsSucceeded = null;
 		tapPointsEarned = null;
 		Connected = false;
-		AppId = null;
 		Balance = 0;
 		OffersShown = 0;
 	}

@@ -1,33 +1,28 @@
 // Stand-in for the Android native plugin's AdMob part (not vendor code): banners are kept in memory with
-// their place, size and visibility; nothing is fetched. An ad "loads" at once when created or refreshed.
+// their visibility; nothing is fetched. An ad "loads" at once when created or refreshed.
 // The size is the game's GADBannerSize (src/NativeTypes.cs, not visible from here), taken as an Enum.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class AndroidAdMobController : Singleton<AndroidAdMobController> {
-	public static string AdUnitId;
-	public static bool ChildDirected;
 	// Live banners, in creation order.
 	public static readonly List<GoogleMobileAdBanner> Banners = new List<GoogleMobileAdBanner>();
 	static int nextId = 1;
 
 	public void Init(string adUnitId) {
-		AdUnitId = adUnitId;
 		PluginLog.Add("AdMob init " + adUnitId);
 	}
 
 	public void TagForChildDirectedTreatment(bool tag) {
-		ChildDirected = tag;
 	}
 
 	public GoogleMobileAdBanner CreateAdBanner(TextAnchor anchor, Enum size) {
-		return Add(new GoogleMobileAdBanner(nextId++, anchor, 0, 0, size));
+		return Add(new GoogleMobileAdBanner(nextId++));
 	}
 
 	public GoogleMobileAdBanner CreateAdBanner(int x, int y, Enum size) {
-		// Placed by pixel position: the anchor is then meaningless and left as UpperLeft.
-		return Add(new GoogleMobileAdBanner(nextId++, TextAnchor.UpperLeft, x, y, size));
+		return Add(new GoogleMobileAdBanner(nextId++));
 	}
 
 	GoogleMobileAdBanner Add(GoogleMobileAdBanner banner) {
@@ -47,8 +42,6 @@ public class AndroidAdMobController : Singleton<AndroidAdMobController> {
 
 	[HostReset]
 	static void Reset() {
-		AdUnitId = null;
-		ChildDirected = false;
 		Banners.Clear();
 		nextId = 1;
 	}
@@ -56,25 +49,15 @@ public class AndroidAdMobController : Singleton<AndroidAdMobController> {
 
 public class GoogleMobileAdBanner {
 	public readonly int id;
-	public readonly TextAnchor anchor;
-	public readonly int x;
-	public readonly int y;
-	public readonly Enum size;
 	// Shown as soon as an ad has loaded, unless turned off.
 	public bool ShowOnLoad = true;
 	public bool IsVisible;
-	public int LoadCount;
 
-	public GoogleMobileAdBanner(int id, TextAnchor anchor, int x, int y, Enum size) {
+	public GoogleMobileAdBanner(int id) {
 		this.id = id;
-		this.anchor = anchor;
-		this.x = x;
-		this.y = y;
-		this.size = size;
 	}
 
 	internal void Load() {
-		LoadCount++;
 		if (ShowOnLoad) IsVisible = true;
 	}
 

@@ -17,23 +17,16 @@ public static class AndroidNative {
 }
 
 public static class AndroidSocialGate {
-	public static int ShareCount;
 	public static string LastShareCaption;
-	public static string LastShareMessage;
-	public static string LastSharePackage;
 
 	public static void StartShareIntent(string caption, string message, string packageNamePattern) {
-		ShareCount++;
 		LastShareCaption = caption;
-		LastShareMessage = message;
-		LastSharePackage = packageNamePattern;
 		PluginLog.Add("Share " + caption + " " + message);
 	}
 
 	[HostReset]
 	static void Reset() {
-		ShareCount = 0;
-		LastShareCaption = LastShareMessage = LastSharePackage = null;
+		LastShareCaption = null;
 	}
 }
 

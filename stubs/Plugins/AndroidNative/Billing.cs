@@ -9,7 +9,6 @@ public static class GameBillingManagerExample {
 	// SKU of every completed purchase; BillingManager adds the SKU's points.
 	public static event Action<string> Purchased;
 	public static readonly List<string> Requested = new List<string>();
-	public static readonly List<string> Bought = new List<string>();
 	static bool paid;
 
 	public static void init() {
@@ -27,7 +26,6 @@ public static class GameBillingManagerExample {
 			PluginLog.Add("Billing " + sku + " not paid: nothing bought");
 			return;
 		}
-		Bought.Add(sku);
 		PluginLog.Add("Billing bought " + sku);
 		if (Purchased != null) Purchased(sku);
 	}
@@ -43,6 +41,5 @@ public static class GameBillingManagerExample {
 		paid = false;
 		Purchased = null;
 		Requested.Clear();
-		Bought.Clear();
 	}
 }

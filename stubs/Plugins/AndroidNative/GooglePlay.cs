@@ -1,5 +1,5 @@
 // Stand-in for the Android native plugin's Google Play services part (not vendor code): sign-in state,
-// achievements and leaderboards kept in memory, the UI asked for recorded, and the status bar text.
+// achievements and leaderboards kept in memory, the UI asked for recorded, and the status bar text logged.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -84,19 +84,11 @@ public class GooglePlayManager : Singleton<GooglePlayManager> {
 	}
 }
 
+// The status bar text is only logged.
 public static class SA_StatusBar {
-	static string text_ = string.Empty;
-
 	public static string text {
-		get { return text_; }
 		set {
-			text_ = value;
 			Debug.Log("[status] " + value);
 		}
-	}
-
-	[HostReset]
-	static void Reset() {
-		text_ = string.Empty;
 	}
 }

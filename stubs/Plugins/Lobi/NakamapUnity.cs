@@ -4,12 +4,7 @@ using System.Collections.Generic;
 
 public static class NakamapUnity {
 	public class RankingEntry {
-		public string gameObjectName;
-		public string callbackMethod;
-		public string userId;
-		public string rankingId;
 		public long score;
-		public bool flag;
 	}
 
 	public static bool Ready = true;
@@ -34,12 +29,7 @@ public static class NakamapUnity {
 	public static void NakamapSendRanking(string gameObjectName, string callbackMethod, string userId, string rankingId, long score, bool flag) {
 		if (!Ready) return;
 		RankingEntry entry = new RankingEntry();
-		entry.gameObjectName = gameObjectName;
-		entry.callbackMethod = callbackMethod;
-		entry.userId = userId;
-		entry.rankingId = rankingId;
 		entry.score = score;
-		entry.flag = flag;
 		SentRankings.Add(entry);
 		PluginLog.Add("Lobi send " + score + " to " + rankingId);
 	}
