@@ -182,6 +182,8 @@ public class GameJobsTests {
 		Assert.Equal(p.distance_max + Scenes.CameraOffset, top, 1);
 		GameObject line = Named("ChalkLine(Clone)").Single();
 		Assert.InRange(jump[0], 7, 8);
+		// A flat line sends it straight up.
+		Assert.Equal(0, p.GetComponent<Rigidbody>().velocity.x);
 		// 90 for one step on the body, less a step of gravity.
 		Assert.Equal(90 * 0.02f / Scenes.PlayerMass - Scenes.Gravity * 0.02f, jump[1], 1);
 		Host.Frames(80);

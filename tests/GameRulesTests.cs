@@ -50,11 +50,9 @@ public class GameRulesTests {
 	}
 
 	[Fact]
-	public void AFlatLineJumpsStraightUpAndATiltedOneSideways() {
+	public void ATiltedLineSendsTheJumpSideways() {
 		Player p = Run.Ready();
 		Rigidbody body = p.GetComponent<Rigidbody>();
-		Run.Land(p);
-		Assert.Equal(0, body.velocity.x);
 		Run.Until(() => Run.Vy(p) < 0, 300);
 		Vector3 at = Run.Screen(p.transform.position);
 		// 30 degrees, rising to the right: the landing leaves the player moving down the slope, leftwards.
