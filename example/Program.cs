@@ -100,7 +100,7 @@ namespace Example {
 				Transform parent = go.transform.parent;
 				Console.WriteLine("  " + (parent != null ? parent.name + "/" : "") + go.name + ":" + sb);
 			}
-			AudioSource bgm = Host.SceneObjects.SelectMany(g => g.GetComponents<AudioSource>()).FirstOrDefault(a => a.isPlaying && a.loop);
+			AudioSource bgm = PlayingBgm();
 			Console.WriteLine("  (BGM " + (bgm != null ? bgm.clip.name : "off")
 				+ ", banner " + (AndroidAdMobController.Banners.Exists(b => b.IsVisible) ? "shown" : "hidden")
 				+ ", ad icons " + (DirectTapPluginAndroid.ShownIcon != null ? "shown" : "hidden")
@@ -110,6 +110,11 @@ namespace Example {
 				Vector3 p = Camera.main.WorldToScreenPoint(player.transform.position);
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "  (player at screen {0:0} {1:0})", p.x, p.y));
 			}
+		}
+
+		// The looping audio source that is playing (the BGM), or null.
+		public static AudioSource PlayingBgm() {
+			return Host.SceneObjects.SelectMany(g => g.GetComponents<AudioSource>()).FirstOrDefault(a => a.isPlaying && a.loop);
 		}
 
 		static bool InView(Camera cam, Vector3 position) {

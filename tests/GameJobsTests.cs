@@ -82,6 +82,21 @@ static class Run {
 		return Die(p);
 	}
 
+	// A results button that fades to the title (OnClickTitle, OnClickSelect), once the title has started.
+	public static void ToTitle(string button) {
+		Play.Click("Result", button);
+		Until(() => Host.Find("TitleBase") != null, 100);
+		Host.Frame();
+	}
+
+	// The results' retry, once the new run's level has loaded.
+	public static Player Retry() {
+		Play.Click("Result", "OnClickRetry");
+		Until(() => !Host.Find("Result").activeSelf, 100);
+		Host.Frame();
+		return Play.Get<Player>("Player");
+	}
+
 	public static Result Die(Player p) {
 		Put("Needle", p);
 		Result result = Play.Get<Result>("Result");
@@ -364,9 +379,7 @@ public class GameJobsTests {
 		// Retry: the record flag stands at the best height reached.
 		float best = PlayerPrefs.GetFloat("LongestRecord");
 		Assert.True(best > 1200);
-		Play.Click("Result", "OnClickRetry");
-		Run.Until(() => Host.Find("Player") != null && Host.Find("Player").GetComponent<Player>() != p, 100);
-		Host.Frame();
+		Assert.NotSame(p, Run.Retry());
 		Assert.Equal(best, Host.Find("LongestFlag").transform.position.y, 3);
 		Play.NoErrors();
 	}
@@ -421,9 +434,7 @@ public class GameJobsTests {
 		Assert.Equal(10, NakamapUnity.SentRankings.Single().score);
 		Assert.False(Host.Find("SendScoreSendBt").activeSelf);
 		Assert.Equal("Taro", PlayerPrefs.GetString("SaveName"));
-		Play.Click("Result", "OnClickTitle");
-		Run.Until(() => Host.Find("TitleBase") != null, 100);
-		Host.Frame();
+		Run.ToTitle("OnClickTitle");
 		Play.Get<TitleBase>("TitleBase").SceneState = TitleBase.SCENE_WORLD_RANKING;
 		Host.Frames(30);
 		WorldRankData row = Play.Get<WorldRanking>("WorldRankingView").rank_data_list[0];
@@ -439,9 +450,7 @@ public class GameJobsTests {
 			Player p = Run.FromTitle(() => Assert.False(Host.Find("WhiteModeBt").activeSelf));
 			p.score.AddScore(10000);
 			Run.Die(p);
-			Play.Click("Result", "OnClickTitle");
-			Run.Until(() => Host.Find("TitleBase") != null, 100);
-			Host.Frame();
+			Run.ToTitle("OnClickTitle");
 			Assert.True(Host.Find("WhiteModeBt").activeSelf);
 			Play.Click("WhiteModeBt", "ClickWhiteMode");
 			Assert.True(Define.DEFINE_WHITE_MODE_FLG);

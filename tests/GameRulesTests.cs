@@ -357,14 +357,10 @@ public class GameRulesTests {
 	[Fact]
 	public void ResultButtonsOpenTheTitleOnRankingOrOnSelect() {
 		Run.Results();
-		Play.Click("Result", "OnClickTitle");
-		Run.Until(() => Host.Find("TitleBase") != null, 100);
-		Host.Frame();
+		Run.ToTitle("OnClickTitle");
 		Assert.Equal(TitleBase.SCENE_RANKING, Play.Get<TitleBase>("TitleBase").SceneState);
 		Run.Results();
-		Play.Click("Result", "OnClickSelect");
-		Run.Until(() => Host.Find("TitleBase") != null, 100);
-		Host.Frame();
+		Run.ToTitle("OnClickSelect");
 		Assert.True(Host.Find("SelectPanel").activeSelf);
 		Assert.False(Host.Find("TitlePanel").activeSelf);
 		Play.NoErrors();
@@ -382,10 +378,7 @@ public class GameRulesTests {
 		Play.Click("SendScore", "StartSendScore");
 		Play.Click("SendScore", "ClickSendScoreSendBt");
 		Assert.Equal(new[] { "　ABCDEFGH" }, GameActivity.Boards[237].Select(e => e.name));
-		Play.Click("Result", "OnClickRetry");
-		Run.Until(() => !Host.Find("Result").activeSelf, 100);
-		Host.Frame();
-		Run.Die(Play.Get<Player>("Player"));
+		Run.Die(Run.Retry());
 		Play.Click("SendScore", "StartSendScore");
 		Play.Click("SendScore", "ClickSendScoreSendBt");
 		Assert.Equal(new[] { "　ABCDEFGH", "　ABCDEFGH" }, GameActivity.Boards[237].Select(e => e.name));

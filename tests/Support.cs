@@ -37,7 +37,7 @@ public static class Play {
 	// The clip a looping audio source plays (the BGM), or null when none plays.
 	public static string Bgm {
 		get {
-			AudioSource bgm = Host.SceneObjects.SelectMany(g => g.GetComponents<AudioSource>()).FirstOrDefault(a => a.isPlaying && a.loop);
+			AudioSource bgm = Example.Program.PlayingBgm();
 			return bgm == null ? null : bgm.clip.name;
 		}
 	}

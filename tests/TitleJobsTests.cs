@@ -73,16 +73,12 @@ public class TitleJobsTests {
 	[Fact]
 	public void LocalRanking() {
 		Run.Results();
-		Play.Click("Result", "OnClickRetry");
-		Run.Until(() => !Host.Find("Result").activeSelf, 100);
-		Host.Frame();
-		Player p = Play.Get<Player>("Player");
+		Player p = Run.Retry();
 		Run.Put("BigStar", p);
 		Host.Frame();
 		Run.Die(p);
-		Play.Click("Result", "OnClickTitle");
-		Run.Until(() => Host.Find("TitleBase") != null, 100);
-		Host.Frames(2);
+		Run.ToTitle("OnClickTitle");
+		Host.Frame();
 		Assert.Equal("100 pt", Text("BestScoreText"));
 		RankData[] rows = Play.Get<Ranking>("RankingView").rank_data_list;
 		Assert.True(rows[0].gameObject.activeInHierarchy);
