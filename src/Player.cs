@@ -277,9 +277,9 @@ public class Player : MonoBehaviour
 		}
 		
 		// 最高速度の更新
-		if (max_speed < Speed)
+		if (max_speed < Abs)
 		{
-			max_speed = (int)Speed;
+			max_speed = Abs;
 		}
 
 		// 落下速度軽減

@@ -62,6 +62,13 @@ public class GameRulesTests {
 		Host.Frame();
 		Assert.True(body.velocity.x < -3, "vx " + body.velocity.x);
 		Assert.NotEqual("0km/h", p.speed_display.text);
+		// The leftward flight's speed, as the speed text shows it, is kept as the top speed.
+		int shown = 0;
+		Run.Until(() => {
+			shown = Math.Max(shown, int.Parse(p.speed_display.text.Replace("km/h", "")));
+			return Run.Vy(p) < 0;
+		}, 200);
+		Assert.Equal(shown, p.max_speed);
 		Play.NoErrors();
 	}
 
