@@ -432,10 +432,13 @@ namespace Example {
 			gear.max_z = big.MaxRotate;
 			gear.min_z = big.MiniRotate;
 			for (int i = 0; i < 8; i++) Star(stage, 0, 3300 + i * 60);
+			// A needle just right of the top of that shot: the player brushes it while the shot's guard holds,
+			// and lives.
+			Needle(stage, 4.5f, 4021.5f);
 			// Left of the straight path, where a line at 30° under the top of that shot sends the player: a
 			// broken block to land on, and a needle above it that kills once the invincibility is over.
-			BrokenBlock(stage, -18, 4025, 16);
-			Needle(stage, -21, 4058);
+			BrokenBlock(stage, -26, 4025, 16);
+			Needle(stage, -29, 4058);
 		}
 
 		static void Needle(GameObject stage, float x, float y) {
