@@ -245,9 +245,10 @@ public class GoogleManager : MonoBehaviour {
 	/// </summary>
 	public static void OutPutAchievementString()
 	{
-		// Runs from Awake and reads a file under Application.dataPath. If the file is missing,
-		// File.ReadAllText throws.
+		// Runs from Awake and reads a file under Application.dataPath. A built game has no ids.xml
+		// there, and writes nothing.
 		string _filePath = Application.dataPath + "/Plugins/Android/res/values/ids.xml";
+		if (!File.Exists(_filePath)) return;
 		string[] allString = File.ReadAllText(_filePath).Split('\n');
 
 		_filePath = Application.dataPath + "/Manager/GoogleManager/achievementdata.txt";

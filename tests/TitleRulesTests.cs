@@ -334,6 +334,13 @@ public class TitleRulesTests {
 		Assert.Equal(ids.Split("name=\"achievement_").Length - 1, lines.Length);
 		Assert.All(lines, l => Assert.Matches("^\"achievement_[a-z0-9_]+\",$", l));
 		Play.NoErrors();
+		// A built game's data folder has no ids.xml: the title starts, and nothing is written.
+		Play.Setup();
+		Application.dataPath = System.IO.Directory.CreateTempSubdirectory().FullName;
+		Host.LoadLevel("Title");
+		Host.Frame();
+		Assert.Empty(System.IO.Directory.GetFileSystemEntries(Application.dataPath));
+		Play.NoErrors();
 	}
 
 	// World ranking: the panel's view, 12 rows with ordinals and shadowed names, extra entries dropped,
