@@ -118,7 +118,7 @@ public class ChalkLineManager : MonoBehaviour {
             int CurrentChara = PlayerPrefs.GetInt("Pref_SelectChar", 0);
             LastAnime = mPlayer.LaserAnime();
             // If the player is gone while drawing, the preview is destroyed and the laser is
-            // hidden. touch_flg stays set, and MouseButtonUp destroys the preview again.
+            // hidden. touch_flg stays set, and MouseButtonUp finds the preview gone.
             if(!mPlayer.gameObject.activeSelf)
             {
                 laser.Show(false);
@@ -213,7 +213,10 @@ public class ChalkLineManager : MonoBehaviour {
                 chalk_line.SetLifeTime(0.4f);
             }
         }
-        Destroy(chalk_prototype.gameObject);
+        if (chalk_prototype != null)
+        {
+            Destroy(chalk_prototype.gameObject);
+        }
         Destroy(touch_pos_object.gameObject);
         laser.Show(false);
 
