@@ -62,6 +62,7 @@ public class TitleBase : MonoBehaviour {
 			m_SelectScene.SetActive(false);
 		}
 		else{
+			Title_OR_Select = true;
 			m_TitleScene.SetActive(false);
 			m_SelectScene.SetActive(true);
 		}

@@ -58,7 +58,8 @@ public class TitleRulesTests {
 		Play.NoErrors();
 	}
 
-	// Escape on the select panel returns to the title panel instead of showing the exchanger.
+	// Escape on the select panel returns to the title panel instead of showing the exchanger,
+	// also when the title opens on it (the results' select button).
 	[Fact]
 	public void EscapeOnSelectReturnsToTitle() {
 		Play.Title();
@@ -68,6 +69,16 @@ public class TitleRulesTests {
 		Host.Frames(2);
 		Assert.True(Host.Find("TitlePanel").activeInHierarchy);
 		Assert.False(Host.Find("SelectPanel").activeInHierarchy);
+		Assert.Equal(0, ExchangerPluginAndroid.FinishScreenCount);
+		Play.NoErrors();
+		Play.Setup();
+		PlayerPrefs.SetInt("Pref_SelectSceneFlg", 1);
+		Host.LoadLevel("Title");
+		Host.Frames(2);
+		Assert.True(Host.Find("SelectPanel").activeInHierarchy);
+		Host.PressKey(KeyCode.Escape);
+		Host.Frames(2);
+		Assert.True(Host.Find("TitlePanel").activeInHierarchy);
 		Assert.Equal(0, ExchangerPluginAndroid.FinishScreenCount);
 		Play.NoErrors();
 	}
