@@ -242,6 +242,8 @@ public class FeverGauge : MonoBehaviour
 
 	public void OnClickFeverBt()
 	{
+		// The full bar's fade-out stops for fever, so the bar shows whole.
+		mGauge.color = new Color(1f, 1f, 1f, 1f);
 		mFeverButton.color = new Color(1f, 1f, 1f, 1f);
 		mFeverBtEffect.loop = false;
 		mFeverBtEffect.Simulate(0);

@@ -275,10 +275,13 @@ public class GameJobsTests {
 		Assert.Equal(1f, p.mFeverGauge.Point);
 		Host.Frames(2);
 		Assert.True(button.activeSelf);
+		// Pressed while the full bar fades out: the bar shows whole through the fever.
+		Run.Until(() => p.mFeverGauge.mGauge.color.a < 1, 60);
 		Play.Click("Player", "OnClickFeverBt");
 		Assert.Equal(RigidbodyConstraints.FreezeAll, p.GetComponent<Rigidbody>().constraints);
 		Run.Until(() => p.GetFeverFlg(), 300);
 		Host.Frames(5);
+		Assert.Equal(1f, p.mFeverGauge.mGauge.color.a);
 		Assert.True(p.collider.isTrigger);
 		Assert.True(Run.Vy(p) > 100);
 		Vector3 at = Run.Screen(p.transform.position);
