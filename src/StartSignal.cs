@@ -47,6 +47,7 @@ public class StartSignal : MonoBehaviour {
 				Alpha-=0.05f;
 				Scale+=0.05f;
 				this.gameObject.transform.localScale = new Vector3(Scale,Scale,1);
+				num_text.color = new Color(num_text.color.r,num_text.color.g,num_text.color.b,Alpha);
 				state=-1;
 			}else{
 				Destroy(num_text.gameObject);
