@@ -45,6 +45,7 @@ public class TitleBase : MonoBehaviour {
 	float[] FadePosition = {0.0f,-64.0f,-128.0f,64.0f,128.0f};
 
 	private GameObject[] mTitleBt;
+	private bool BackKeyFlg;
 
 	//-----------------------------------------------------------------
 	void Start () {
@@ -103,11 +104,19 @@ public class TitleBase : MonoBehaviour {
 		}
 	}
 
+	void Update () {
+		// Key input holds for one frame only, so it is read here and used by the next fixed step.
+		if(Input.GetKeyUp(KeyCode.Escape)){
+			BackKeyFlg = true;
+		}
+	}
+
 	void FixedUpdate () {
 		// The back key does nothing while load_flg is set. From a sub view it returns to the title
 		// view. On the title it either shows the exchanger or, from select, returns to the title
 		// scene.
-		if(Input.GetKeyUp(KeyCode.Escape)){
+		if(BackKeyFlg){
+			BackKeyFlg = false;
 			if(load_flg==false){
 				if(SceneState == SCENE_TITLE){
 					PlayerPrefs.SetInt("StartTitle",0);

@@ -51,7 +51,7 @@ public class TitleRulesTests {
 		Assert.False(Host.Find("FirstDialog").activeSelf);
 		Assert.Equal(Host.Find("LogPosition").transform.position, Host.Find("TitleLogo").transform.position);
 		Host.PressKey(KeyCode.Escape);
-		Host.Frames(2);
+		Host.Frames(3);
 		Assert.Equal(TitleBase.SCENE_TITLE, Base.SceneState);
 		Assert.Equal(0, PlayerPrefs.GetInt("StartTitle"));
 		Assert.Equal(0, ExchangerPluginAndroid.FinishScreenCount);
@@ -66,7 +66,7 @@ public class TitleRulesTests {
 		Play.Click("TitleBase", "ClickGoSelectScene");
 		Host.Frames(30);
 		Host.PressKey(KeyCode.Escape);
-		Host.Frames(2);
+		Host.Frames(3);
 		Assert.True(Host.Find("TitlePanel").activeInHierarchy);
 		Assert.False(Host.Find("SelectPanel").activeInHierarchy);
 		Assert.Equal(0, ExchangerPluginAndroid.FinishScreenCount);
@@ -77,7 +77,7 @@ public class TitleRulesTests {
 		Host.Frames(2);
 		Assert.True(Host.Find("SelectPanel").activeInHierarchy);
 		Host.PressKey(KeyCode.Escape);
-		Host.Frames(2);
+		Host.Frames(3);
 		Assert.True(Host.Find("TitlePanel").activeInHierarchy);
 		Assert.Equal(0, ExchangerPluginAndroid.FinishScreenCount);
 		Play.NoErrors();
