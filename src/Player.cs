@@ -655,7 +655,9 @@ public class Player : MonoBehaviour
 		// 大砲
 		if (collider.gameObject.tag == "Cannon" && CannonFlg == false && mFeverFlg == false && rigidbody.constraints != RigidbodyConstraints.FreezeAll)
 		{
-			if (AfterBigFlg == false && UseCannon != null)
+			// UseCannon starts as a Cannon made with new, which Unity compares equal to null, so
+			// the reference itself is checked.
+			if (AfterBigFlg == false && (object)UseCannon != null)
 			{
 				UseCannon = collider.gameObject.GetComponent<Cannon>();
 				if (UseCannon.CheckUse() == true)
@@ -691,7 +693,7 @@ public class Player : MonoBehaviour
 
 		if (collider.gameObject.tag == "CannonBig" && CannonBigFlg == false && mFeverFlg == false && rigidbody.constraints != RigidbodyConstraints.FreezeAll)
 		{
-			if (AfterBigFlg == false && UseCannon != null)
+			if (AfterBigFlg == false && (object)UseCannon != null)
 			{
 				
 				UseCannon = collider.gameObject.GetComponent<Cannon>();
