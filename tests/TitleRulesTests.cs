@@ -351,6 +351,7 @@ public class TitleRulesTests {
 		Host.LoadLevel("Title");
 		Host.Frame();
 		Assert.Empty(System.IO.Directory.GetFileSystemEntries(Application.dataPath));
+		System.IO.Directory.Delete(Application.dataPath);
 		Play.NoErrors();
 	}
 
