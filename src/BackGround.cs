@@ -22,15 +22,15 @@ public class BackGround : MonoBehaviour {
         // and any other mode falls back to white.
         if (!Define.DEFINE_WHITE_MODE_FLG)
         {
-            if (Define.GAME_MODE == 0)
+            if (Define.GAME_MODE == Define.DEFINE_NORMAL_MODE)
             {
                  mesh_renderer.material = normal_material;
             }
-            else if (Define.GAME_MODE == 2)
+            else if (Define.GAME_MODE == Define.DEFINE_EASY_MODE)
             {
                 mesh_renderer.material = normal_material;
             }
-            else if (Define.GAME_MODE == 1)
+            else if (Define.GAME_MODE == Define.DEFINE_EX_MODE)
             {
                 mesh_renderer.material = ex_material;
             }

@@ -5,7 +5,7 @@ public class Chalk : MonoBehaviour {
 	public tk2dSprite Sprite;
 	// Use this for initialization
 	void Start () {
-		if(Define.GAME_MODE==3){
+		if(Define.GAME_MODE==Define.DEFINE_WHITE_MODE){
 			Sprite.spriteId = Sprite.GetSpriteIdByName("chalk_white");
 		}
 	}

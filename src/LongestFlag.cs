@@ -8,17 +8,17 @@ public class LongestFlag : MonoBehaviour {
 	void Start ()
 	{
 		// 2リプレイでは旗最高記録入らない
-		if (Define.GAME_MODE == 0)
+		if (Define.GAME_MODE == Define.DEFINE_NORMAL_MODE)
 		{
 			// Places the flag at the saved best height; with no record it goes to -100.
 			this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, PlayerPrefs.GetFloat("LongestRecord", -100.0f), this.gameObject.transform.position.z);
 		}
-		else if (Define.GAME_MODE == 2)
+		else if (Define.GAME_MODE == Define.DEFINE_EASY_MODE)
 		{
 			// Modes 1 and 2 show no record flag.
 			this.gameObject.SetActive(false);
 		}
-		else if(Define.GAME_MODE == 1)
+		else if(Define.GAME_MODE == Define.DEFINE_EX_MODE)
 		{
 			this.gameObject.SetActive(false);
 		}

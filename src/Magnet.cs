@@ -6,7 +6,7 @@ public class Magnet : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// In mode 3 the magnet uses the white sprite.
-		if(Define.GAME_MODE==3){
+		if(Define.GAME_MODE==Define.DEFINE_WHITE_MODE){
 			Sprite.spriteId = Sprite.GetSpriteIdByName("magnet_white");
 		}
 	}

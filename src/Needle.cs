@@ -8,7 +8,7 @@ public class Needle : MonoBehaviour {
 	public tk2dSprite Sprite;
 	// Use this for initialization
 	void Start () {
-		if(Define.GAME_MODE==3){
+		if(Define.GAME_MODE==Define.DEFINE_WHITE_MODE){
 		}
 	}
 	

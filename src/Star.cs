@@ -13,7 +13,7 @@ public class Star : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// In mode 3 the star uses the white sprite.
-		if(Define.GAME_MODE==3){
+		if(Define.GAME_MODE==Define.DEFINE_WHITE_MODE){
 			Sprite.spriteId = Sprite.GetSpriteIdByName("star_white");
 		}
 	}

@@ -156,7 +156,7 @@ public class TitleBase : MonoBehaviour {
 	//------------------------------------------------------------------
 	private void ClickGoSelectScene(){
 		SoundManager.instance.PlayOneShot(5);
-		Define.GAME_MODE = 0;
+		Define.GAME_MODE = Define.DEFINE_NORMAL_MODE;
 		// The fade calls StartSelectScene on this object and AnimetionInit on the select panel, so
 		// both method names must stay as written.
 		fade.MethodFade(gameObject,"StartSelectScene",m_SelectScene.gameObject,"AnimetionInit");
@@ -164,7 +164,7 @@ public class TitleBase : MonoBehaviour {
 
 	private void ClickGoTitleScene(){
 		SoundManager.instance.PlayOneShot(5);
-		Define.GAME_MODE = 0;
+		Define.GAME_MODE = Define.DEFINE_NORMAL_MODE;
 		
 		fade.MethodFade(gameObject,"StartTitleScene",m_TitleScene.gameObject,"AnimetionInit");
 	}
