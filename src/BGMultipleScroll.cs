@@ -29,8 +29,8 @@ public class BGMultipleScroll : MonoBehaviour {
         float ScrollSpeed = (targetPos.y - CriteriaPosition.y) / Decele;
         float pos = 0;
 
-        // No scrolling while the player is in state 2.
-        if (player.PlayerState == 2)
+        // No scrolling once the player is in the result state.
+        if (player.PlayerState == Player.STATE_RESULT)
         {
             return;
         }

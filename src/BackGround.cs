@@ -49,7 +49,7 @@ public class BackGround : MonoBehaviour {
 	void Update () {
         float pos = 0;
 
-        if(player.PlayerState == 2){
+        if(player.PlayerState == Player.STATE_RESULT){
             return;
         }
 

@@ -17,8 +17,7 @@ public class Chalk : MonoBehaviour {
 
 	void OnTriggerEnter(Collider collider){
 		if(collider.gameObject.tag=="Player"){
-			// 2 is the item number passed for chalk. SpeedUp passes 0 and Magnet passes 1.
-			ItemGetWord.SetItemGet(2,collider.gameObject);
+			ItemGetWord.SetItemGet(ItemGetWord.GAUGEUP,collider.gameObject);
 			Destroy(this.gameObject);
 		}
 	}

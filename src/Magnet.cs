@@ -18,8 +18,7 @@ public class Magnet : MonoBehaviour {
 
 	void OnTriggerEnter(Collider collider){
 		if(collider.gameObject.tag=="Player"){
-			// 1 is the item number passed for the magnet.
-			ItemGetWord.SetItemGet(1,collider.gameObject);
+			ItemGetWord.SetItemGet(ItemGetWord.MAGNET,collider.gameObject);
 			Destroy(this.gameObject);
 		}
 	}

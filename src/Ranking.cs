@@ -37,9 +37,9 @@ public class Ranking : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-    // The rows are shown only while the title is in state 1; the active state is toggled only when
+    // The rows are shown only while the title shows the ranking; the active state is toggled only when
     // it changes.
-    if (title_base.SceneState == 1) {
+    if (title_base.SceneState == TitleBase.SCENE_RANKING) {
       if (!rank_data_list[0].gameObject.activeSelf) {
         for (int i = 0; i < rank_data_list.Length; i++) {
           rank_data_list[i].gameObject.SetActive(true);

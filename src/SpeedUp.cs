@@ -17,8 +17,7 @@ public class SpeedUp : MonoBehaviour {
 
 	void OnTriggerEnter(Collider collider){
 		if(collider.gameObject.tag=="Player"){
-			// 0 is the item number passed for speed up.
-			ItemGetWord.SetItemGet(0,collider.gameObject);
+			ItemGetWord.SetItemGet(ItemGetWord.SPEEDUP,collider.gameObject);
 			Destroy(this.gameObject);
 		}
 	}

@@ -37,7 +37,7 @@ public class StartSignal : MonoBehaviour {
 		if(time <= 0.0f&&state!=0){
 			num_text.spriteId = num_text.GetSpriteIdByName("num_tex0");
 			state=0;
-			if(player.PlayerState==0){
+			if(player.PlayerState==Player.STATE_START){
 			}
 		}
 
