@@ -815,13 +815,13 @@ public class Player : MonoBehaviour
 		if (collider.gameObject.tag == "Star")
 		{
 			score.AddScore(MAGNET_TIME);
-			mFeverGauge.PlusPoint(0.005f);
+			mFeverGauge.PlusPoint(FeverGauge.ONE_STAR_POINT);
 			SoundManager.instance.PlayOneShot(8);
 		}
 		if (collider.gameObject.tag == "BigStar")
 		{
 			score.AddScore(100);
-			mFeverGauge.PlusPoint(0.025f);
+			mFeverGauge.PlusPoint(FeverGauge.BIG_STAR_POINT);
 			SoundManager.instance.PlayOneShot(15);
 		}
 

@@ -132,14 +132,14 @@ public class SendScore : MonoBehaviour
 			if(language=="Japanese")
 			{
 				//入力なしの場合名無し
-				activity.Call("CallSendScore",237,"　名無し",(int)result.total_float);
+				activity.Call("CallSendScore",Define.DEFINE_SERVER_KIND,"　名無し",(int)result.total_float);
 				if(NakamapUnity.NakamapIsReady()){
 					NakamapUnity.NakamapSendRanking(this.name,"NakamapSendRankingCallback","id","ChalkJump",(int)result.total_float,false);
 				}
 			}
 			else
 			{
-				activity.Call("CallSendScore",237,"　Nameless",(int)result.total_float);
+				activity.Call("CallSendScore",Define.DEFINE_SERVER_KIND,"　Nameless",(int)result.total_float);
 				if(NakamapUnity.NakamapIsReady()){
 					NakamapUnity.NakamapSendRanking(this.name,"NakamapSendRankingCallback","id","ChalkJump",(int)result.total_float,false);
 				}
@@ -148,7 +148,7 @@ public class SendScore : MonoBehaviour
 		else
 		{
 			//入力有りの場合
-			activity.Call("CallSendScore",237,"　"+inputNameStr,(int)result.total_float);
+			activity.Call("CallSendScore",Define.DEFINE_SERVER_KIND,"　"+inputNameStr,(int)result.total_float);
 			if(NakamapUnity.NakamapIsReady()){
 				NakamapUnity.NakamapSendRanking(this.name,"NakamapSendRankingCallback","id","ChalkJump",(int)result.total_float,false);
 			}

@@ -8,7 +8,7 @@ public class ShadowText : MonoBehaviour
 	public enum BlackAndWhite { BLACK,WHITE }  //或る時は黒、ある時は白の影
     TextMesh m_parentTextMesh;
     TextMesh m_shadowTextMesh;
-	public BlackAndWhite shadowcolortype = 0;
+	public BlackAndWhite shadowcolortype = BlackAndWhite.BLACK;
     /// <summary>
     /// Black shadow at 70% opacity, white at 50%.
     /// </summary>

@@ -86,7 +86,7 @@ public class ShopDialog : MonoBehaviour
 						break;
 				case DIALOG_MOVE.LEFT_END:
 						if (-100.0f + transform.position.x < mDialogObject.transform.position.x) {
-								mDialogObject.transform.Translate (-8.5f, 0, 0);
+								mDialogObject.transform.Translate (-DIALOG_SPEED, 0, 0);
 						} else {
 								Destroy (gameObject);
 						}

@@ -13,7 +13,7 @@ public class SoundBt : MonoBehaviour {
   void Start () {
     m_sprite = transform.GetComponent<tk2dSprite>();
 
-    if (PlayerPrefs.GetInt("SoundSettings", 0) == 0) {
+    if (PlayerPrefs.GetInt("SoundSettings", Define.SOUND_ON) == Define.SOUND_ON) {
 			//ON
 			m_sprite.spriteId = m_sprite.GetSpriteIdByName(soundtexture_name[0]);
       //BGM再生
@@ -26,16 +26,16 @@ public class SoundBt : MonoBehaviour {
   }
 
   private void ClickSoundBt() {
-    if (PlayerPrefs.GetInt("SoundSettings", 0) == 0) {
+    if (PlayerPrefs.GetInt("SoundSettings", Define.SOUND_ON) == Define.SOUND_ON) {
       //ON → OFF
-      PlayerPrefs.SetInt("SoundSettings", 1);
+      PlayerPrefs.SetInt("SoundSettings", Define.SOUND_OFF);
       m_sprite.spriteId = m_sprite.GetSpriteIdByName(soundtexture_name[1]);
       //BGM停止
       SoundManager.instance.StopBGM();
     }
     else {
       //OFF → ON
-      PlayerPrefs.SetInt("SoundSettings", 0);
+      PlayerPrefs.SetInt("SoundSettings", Define.SOUND_ON);
       m_sprite.spriteId = m_sprite.GetSpriteIdByName(soundtexture_name[0]);
       //BGM再生
       SoundManager.instance.PlayBGM(0);
