@@ -403,10 +403,7 @@ public class Player : MonoBehaviour
 	// 移動
 	public void PlayerMove(Vector3 speed, ForceMode force_mode)
 	{
-		rigidbody.AddForce(new Vector3(speed.x, speed.y, speed.z), force_mode);
-
-		// This only changes the local copy of the argument; the force has already been applied.
-		speed.y = 0;
+		rigidbody.AddForce(speed, force_mode);
 	}
 
 	// ジャンプ
@@ -415,10 +412,8 @@ public class Player : MonoBehaviour
 		// 跳ね返りによって分岐
 		if (collision.gameObject.tag != "BoundBlock")
 		{
-			{
-				// 跳ね返り移動量のキープ
-				Ref = rigidbody.velocity.x;
-			}
+			// 跳ね返り移動量のキープ
+			Ref = rigidbody.velocity.x;
 			// 移動量初期化
 			Vector3 velocity = new Vector3(0, 0, 0);
 			rigidbody.velocity = velocity;
@@ -438,9 +433,7 @@ public class Player : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.14f);
 
-		{
-			Count = 0;
-		}
+		Count = 0;
 
 		Debug.Log("STOPTHe");
 
@@ -605,16 +598,15 @@ public class Player : MonoBehaviour
 	{
 		if(collision.gameObject.tag !="Wall")
 		{
-			// Count grows on every stay step and is reset in Stop; after 10 stays, the MAGNET_TIME
-			// value, a contact up to 1.35 above centre also triggers a jump, to free a body stuck
-			// in a block.
+			// Count grows on every stay step and is reset in Stop; after 10 stays, a contact up to
+			// 1.35 above centre also triggers a jump, to free a body stuck in a block.
 			Count++;
 			foreach (var contact in collision.contacts)
 			{
 				if (PlayerState == STATE_NORMAL)
 				{
 					// 緊急ジャンプ
-					if (contact.point.y < this.gameObject.transform.position.y+1.35f && Count >= MAGNET_TIME && JumpFlg == false)
+					if (contact.point.y < this.gameObject.transform.position.y+1.35f && Count >= 10 && JumpFlg == false)
 					{
 						JumpFlg = true;
 						PlayerJump(collision);
@@ -768,9 +760,7 @@ public class Player : MonoBehaviour
 		if (collider.gameObject.tag == "CannonBig" && AfterBigFlg == false && mFeverFlg == false )
 		{
 			UseCannon = collider.gameObject.GetComponent<Cannon>();
-			{
-				Debug.Log(UseCannon);
-			}
+			Debug.Log(UseCannon);
 			if (UseCannon.CheckUse() == true)
 			{
 				UseCannon.UseFlg = true;
@@ -806,15 +796,13 @@ public class Player : MonoBehaviour
 				Invincible(2, true);
 			}
 
-			{
-				SoundManager.instance.PlayOneShot(7);
-			}
+			SoundManager.instance.PlayOneShot(7);
 		}
 		
 		// アイテムゲット
 		if (collider.gameObject.tag == "Star")
 		{
-			score.AddScore(MAGNET_TIME);
+			score.AddScore(10);
 			mFeverGauge.PlusPoint(FeverGauge.ONE_STAR_POINT);
 			SoundManager.instance.PlayOneShot(8);
 		}
