@@ -857,10 +857,10 @@ public class Player : MonoBehaviour
 		{
 			Vector3 pos = chalk_line_manager.GetTouchPos();
 			// ラジアン
-			float radon = Mathf.Acos((pos.x - this.transform.position.x)/Mathf.Sqrt(Mathf.Pow(pos.x-this.transform.position.x,2)+Mathf.Pow(pos.y-this.transform.position.y,2)));
+			float radian = Mathf.Acos((pos.x - this.transform.position.x)/Mathf.Sqrt(Mathf.Pow(pos.x-this.transform.position.x,2)+Mathf.Pow(pos.y-this.transform.position.y,2)));
 
 			// 度数法
-			float degrees = radon * 57.29578f;	
+			float degrees = radian * Mathf.Rad2Deg;	
 
 			// 下を向いているときは-1をかけて-180~-360にする
 			if (pos.y < this.transform.position.y)
