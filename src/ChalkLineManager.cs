@@ -207,8 +207,8 @@ public class ChalkLineManager : MonoBehaviour {
 
             // Cost is length divided by 1000, so a line of length 50 costs 0.05. A nonzero result
             // shortens the line's life to 40 percent.
-            float orre = line_gauge.PlusPoint(-(Scale / 1000));
-            if (orre != 0)
+            float shortfall = line_gauge.PlusPoint(-(Scale / 1000));
+            if (shortfall != 0)
             {
                 chalk_line.SetLifeTime(0.4f);
             }

@@ -11,10 +11,10 @@ public class DeadAnime : MonoBehaviour {
 		mSprite=this.gameObject.GetComponent<tk2dSprite> ();
 
 		TimeCount = 0.0f;
-		string[] Color={"red","blue","green","yellow","pink"};
+		string[] names={"red","blue","green","yellow","pink"};
 		// The index comes from the saved character choice and must be 0 to 4 to pick one of the
 		// five names.
-		mSprite.spriteId = mSprite.GetSpriteIdByName (Color [PlayerPrefs.GetInt ("Pref_SelectChar", 0)]+"_dead");
+		mSprite.spriteId = mSprite.GetSpriteIdByName (names [PlayerPrefs.GetInt ("Pref_SelectChar", 0)]+"_dead");
 
 		rigidbody = this.gameObject.GetComponent<Rigidbody>();
 		// A single upward velocity change of 70 at start. After that the Rigidbody moves the

@@ -9,13 +9,13 @@ public class GlobalCameraInfo : MonoBehaviour
 	/// Only the first call takes effect; later calls are ignored, so the size is never updated
 	/// after a resolution change.
 	/// </summary>
-	public static void SetInit(int _width, int _heiht)
+	public static void SetInit(int _width, int _height)
 	{
 		if (screenInitFlg)
 			return;
 
 		screenWidth = _width;
-		screenHeight = _heiht;
+		screenHeight = _height;
 		screenInitFlg = true;
 	}
 }

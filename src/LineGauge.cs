@@ -102,13 +102,13 @@ public class LineGauge : MonoBehaviour
 	public float PlusPoint(float plus_point)
 	{
 
-		float plus = 0;
-		float plus2 = 1f;
+		float shortfall = 0;
+		float plus = 1f;
 		if(PlayerPrefs.GetInt("Pref_SelectChar", 0) == 1)
 		{
-			plus2 = 1.2f;
+			plus = 1.2f;
 		}
-		Point += plus_point * plus2;
+		Point += plus_point * plus;
 		
 		
 		if(Point > MaxPoint)
@@ -119,13 +119,13 @@ public class LineGauge : MonoBehaviour
 		
 		if(Point < 0)
 		{
-			plus = Point;
+			shortfall = Point;
 			Point = 0;
 		}
 		
 		PointSub = Point;
 		
-		return plus;
+		return shortfall;
 	}
 
 }
