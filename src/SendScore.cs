@@ -24,14 +24,12 @@ public class SendScore : MonoBehaviour
 	bool SendFlg;
 	void OnGUI ()
 	{
-		float BaseWindowX = 640;
-		float BaseWindowY = 1136;
 		GUI.skin = guiSkin;	
 		GUIStyle inputFormCenterStyle = GUI.skin.GetStyle("textField");
 		
 		// The GUI is laid out for a 640x1136 screen and stretched to the real size, so on a
 		// 1280x720 device each unit is scaled by 2.0 horizontally and about 0.63 vertically.
-		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 ((float)Screen.width / BaseWindowX, (float)Screen.height / BaseWindowY, 1.0f));
+		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3 (Screen.width / BaseWindowX, Screen.height / BaseWindowY, 1.0f));
 		
 		GUI.skin.settings.cursorColor = Color.black;
 		

@@ -76,12 +76,8 @@ public class WorldRanking : MonoBehaviour
 
 
 
-			string [] n;
-
-
-			string s = rank_array[i];
 			// An entry without a space makes n[1] go out of range.
-			n = s.Split( ' ' );
+			string [] n = rank_array[i].Split( ' ' );
 
 
 			string int_string = "th";
@@ -110,7 +106,7 @@ public class WorldRanking : MonoBehaviour
 
 
 
-			rank_data_list[i].SetRankData((i+1)+int_string,""+n[1],n[0]+"pt");
+			rank_data_list[i].SetRankData((i+1)+int_string,n[1],n[0]+"pt");
 
 			SetRankingFlg = true;
 		}

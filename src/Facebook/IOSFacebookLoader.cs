@@ -12,7 +12,7 @@ namespace Facebook
         {
             get
             {
-                return FBComponentFactory.GetComponent<IOSFacebook>(IfNotExist.AddNew) as IFacebook;
+                return FBComponentFactory.GetComponent<IOSFacebook>(IfNotExist.AddNew);
             }
         }
     }
