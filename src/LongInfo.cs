@@ -40,7 +40,7 @@ public class LongInfo : MonoBehaviour
 		}
 		if(mViewFlg)
 		{
-			if(mViewTime >= VIEW_LONG)
+			if(mViewTime >= 100)
 			{
 				mViewFlg = false;
 			}
