@@ -1,4 +1,4 @@
-// One short test a game-side job of JOBS.md, started as the example's host starts it.
+// One short test a game-side job, started as the example's host starts it.
 using System;
 using System.Linq;
 using Example;

@@ -1,4 +1,4 @@
-// One short test for each title-side job of JOBS.md, started as the example's host starts it.
+// One short test for each title-side job, started as the example's host starts it.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,7 +10,7 @@ public class TitleJobsTests {
 	static bool BannerShown { get { return AndroidAdMobController.Banners.Exists(b => b.IsVisible); } }
 	static int Count<T>() where T : Component { return Host.SceneObjects.Count(g => g.GetComponent<T>() != null); }
 
-	// Job 1: managers, title BGM, Google Play, the intro animations and the ads 3 s later.
+	// Managers, title BGM, Google Play, the intro animations and the ads 3 s later.
 	[Fact]
 	public void TitleScreen() {
 		Play.Title();
@@ -39,7 +39,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 2: the panel slides to each view's offset; first start shows the first-play dialog.
+	// The panel slides to each view's offset; first start shows the first-play dialog.
 	[Fact]
 	public void TitleNavigation() {
 		Play.Title();
@@ -68,7 +68,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 3: each game's total enters the ranking; after a game the title opens on it, and its best
+	// Each game's total enters the ranking; after a game the title opens on it, and its best
 	// score shows on the title.
 	[Fact]
 	public void LocalRanking() {
@@ -89,7 +89,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 4: the next button cycles pages 0-3 and back to 0.
+	// The next button cycles pages 0-3 and back to 0.
 	[Fact]
 	public void HelpPages() {
 		Play.Title();
@@ -106,7 +106,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 5: the sound button turns BGM and sound effects off and on again.
+	// The sound button turns BGM and sound effects off and on again.
 	[Fact]
 	public void SoundSetting() {
 		Play.Title();
@@ -125,7 +125,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 7: to the select panel; names type out; pose toggles; an unlocked choice is saved with a comment.
+	// To the select panel; names type out; pose toggles; an unlocked choice is saved with a comment.
 	[Fact]
 	public void CharacterSelect() {
 		Play.Title();
@@ -159,7 +159,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 8: the shop slides in, buying answers unpaid, reward opens the offer wall, the shop leaves.
+	// The shop slides in, buying answers unpaid, reward opens the offer wall, the shop leaves.
 	[Fact]
 	public void Shop() {
 		Play.Title();
@@ -182,7 +182,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 9: a dialog slides in, types its text, and its button sends the message and closes it.
+	// A dialog slides in, types its text, and its button sends the message and closes it.
 	[Fact]
 	public void SystemDialogs() {
 		Play.Title();
@@ -201,7 +201,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 10: sign-in toggles; achievements and leaderboard UI shown when connected; reports kept
+	// Sign-in toggles; achievements and leaderboard UI shown when connected; reports kept
 	// (achievementdata.txt: TitleRulesTests.GooglePlayIndexesAndIdList).
 	[Fact]
 	public void GooglePlay() {
@@ -221,7 +221,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 11: the ads the title asks for, GameFeat, share, and Tapjoy points added to LP with a dialog.
+	// The ads the title asks for, GameFeat, share, and Tapjoy points added to LP with a dialog.
 	[Fact]
 	public void AdsAndPoints() {
 		Play.Title();
@@ -245,7 +245,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 14: Lobi chat and ranking open.
+	// Lobi chat and ranking open.
 	[Fact]
 	public void Lobi() {
 		Play.Title();
@@ -256,7 +256,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 15: the start button fades to black, stops the BGM and loads the game level.
+	// The start button fades to black, stops the BGM and loads the game level.
 	[Fact]
 	public void SceneChange() {
 		Play.Title();
@@ -274,7 +274,7 @@ public class TitleJobsTests {
 		Play.NoErrors();
 	}
 
-	// Job 25: FPS readout, text colours, shadows and blinking texts, immersive mode through one kept object.
+	// FPS readout, text colours, shadows and blinking texts, immersive mode through one kept object.
 	[Fact]
 	public void SmallParts() {
 		Play.Title();
