@@ -37,7 +37,7 @@ public class CutIn : MonoBehaviour
 		// One effect color per character, in the same order as the names. Only the last one is
 		// fully opaque.
 		Color[] col = new Color[]{
-			new Color(1, 0.25490198f, 0.25490198f, 0.78431374f), new Color(0, 0.39215687f, 1, 0.78431374f), new Color(0.50980395f, 1, 0, 0.78431374f), new Color(1, 1, 0.27450982f, 0.78431374f), new Color(1, 0.627451f, 1, 1),};
+			new Color(1, 65/255f, 65/255f, 200/255f), new Color(0, 100/255f, 1, 200/255f), new Color(130/255f, 1, 0, 200/255f), new Color(1, 1, 70/255f, 200/255f), new Color(1, 160/255f, 1, 1),};
 		mBackEffect[0].startColor = col[sele_num];
 		mBackEffect[1].startColor = col[sele_num];
 		mBackEffect[2].startColor = col[sele_num];
